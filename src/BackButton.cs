@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// Corner button that loads scene 0 when pressed. It shows hoverTex while held.
+/// </summary>
+[System.Serializable]
+public class BackButton : MonoBehaviour
+{
+  public BackButton () {
+  }
+  public new virtual void  OnMouseEnter (){
+  }
+  public new virtual void  OnMouseDown (){
+    mouseOver = true;
+    Application.LoadLevel(0);
+  }
+  public new virtual void  OnMouseUp (){
+    mouseOver = false;
+  }
+  public new virtual void  Start (){
+    {
+      // z sets this element's draw order among GUI textures.
+      int _temp1 = 2;
+      Vector3 _temp2 = guiTexture.transform.position;
+      _temp2.z = _temp1;
+      guiTexture.transform.position = _temp2;
+    };
+    guiTexture.texture = normalTex;
+    // Places it 1.2 widths in from the right and 0.3 heights up from the bottom of a
+    // centre-anchored inset.
+    guiTexture.pixelInset = new Rect(((Screen.width) / 2) - buttonWidth * 1.2f, (-(Screen.height) / 2) + buttonHeight * 0.3f, buttonWidth, buttonHeight);
+  }
+  public new virtual void  Update (){
+    // Size is recomputed every frame as a ninth of the screen, so it follows resolution changes.
+    buttonWidth = (Screen.width) / 9;
+    buttonHeight = (Screen.height) / 9;
+    if (mouseOver == false) {
+      guiTexture.texture = normalTex;
+      guiTexture.pixelInset = new Rect(((Screen.width) / 2) - buttonWidth * 1.2f, (-(Screen.height) / 2) + buttonHeight * 0.3f, buttonWidth, buttonHeight);
+    } else {
+      guiTexture.texture = hoverTex;
+      guiTexture.pixelInset = new Rect(((Screen.width) / 2) - buttonWidth * 1.2f, (-(Screen.height) / 2) + buttonHeight * 0.3f, buttonWidth, buttonHeight);
+    };
+  }
+  public new virtual void  Main (){
+  }
+  public Texture2D normalTex;
+  public Texture2D hoverTex;
+  public float buttonWidth;
+  public float buttonHeight;
+  public float buttonX;
+  public float buttonY;
+  public bool mouseOver;
+}

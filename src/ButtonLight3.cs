@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Only saves lighting choice 3; nothing in this class applies it.
+/// </summary>
+[System.Serializable]
+public class ButtonLight3 : MonoBehaviour
+{
+  public ButtonLight3 () {
+  }
+  public new virtual void  OnMouseDown (){
+    PlayerPrefs.SetInt("LightNumber", 3);
+  }
+  public new virtual void  OnMouseUp (){
+  }
+  public new virtual void  Main (){
+  }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Saves layout 2. Albatros reads ModeNumber only in Start, so the change applies on the next load.
+/// </summary>
+[System.Serializable]
+public class ButtonMode2 : MonoBehaviour
+{
+  public ButtonMode2 () {
+  }
+  public new virtual void  OnMouseDown (){
+    PlayerPrefs.SetInt("ModeNumber", 2);
+  }
+  public new virtual void  OnMouseUp (){
+  }
+  public new virtual void  Main (){
+  }
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ButtonPitchPlusClicked : MonoBehaviour
+{
+  public ButtonPitchPlusClicked () {
+  }
+  /// <summary>
+  /// A press raises Pitch by one, stopping at 100. While held, it repeats after 0.5 s on each frame
+  /// Timer.iterate is set.
+  /// </summary>
+  public new virtual void  OnMouseDown (){
+    pitch = PlayerPrefs.GetInt("Pitch");
+    if (pitch < 100 && buttonDown == false) {
+      pitch++;
+      PlayerPrefs.SetInt("Pitch", pitch);
+    };
+    buttonDown = true;
+    startTime = Time.time;
+  }
+  public new virtual void  OnMouseUp (){
+    buttonDown = false;
+  }
+  public new virtual void  Update (){
+    bool trueVariable = true;
+    // Repeats use the cached pitch rather than re-reading PlayerPrefs.
+    iterate = Timer.iterate;
+    if (buttonDown == trueVariable && iterate == trueVariable && Time.time > startTime + 0.5f && pitch < 100) {
+      pitch++;
+      PlayerPrefs.SetInt("Pitch", pitch);
+    };
+  }
+  public new virtual void  Main (){
+  }
+  public int pitch;
+  public bool buttonDown;
+  public bool iterate;
+  public float startTime;
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ButtonRollMinusClicked : MonoBehaviour
+{
+  public ButtonRollMinusClicked () {
+  }
+  /// <summary>
+  /// A press lowers Roll by one, stopping at 0. While held, it repeats after 0.5 s on each frame
+  /// Timer.iterate is set.
+  /// </summary>
+  public new virtual void  OnMouseDown (){
+    roll = PlayerPrefs.GetInt("Roll");
+    if (roll > 0 && buttonDown == false) {
+      roll--;
+      PlayerPrefs.SetInt("Roll", roll);
+    };
+    buttonDown = true;
+    startTime = Time.time;
+  }
+  public new virtual void  OnMouseUp (){
+    buttonDown = false;
+  }
+  public new virtual void  Update (){
+    bool trueVariable = true;
+    // Repeats use the cached roll rather than re-reading PlayerPrefs.
+    iterate = Timer.iterate;
+    if (buttonDown == trueVariable && iterate == trueVariable && Time.time > startTime + 0.5f && roll > 0) {
+      roll--;
+      PlayerPrefs.SetInt("Roll", roll);
+    };
+  }
+  public new virtual void  Main (){
+  }
+  public int roll;
+  public bool buttonDown;
+  public bool iterate;
+  public float startTime;
+}

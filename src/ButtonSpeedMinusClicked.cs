@@ -1,0 +1,39 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ButtonSpeedMinusClicked : MonoBehaviour
+{
+  public ButtonSpeedMinusClicked () {
+  }
+  /// <summary>
+  /// A press lowers PhysicsSpeed by one, stopping at 0, which is a time scale of 0. While held, it
+  /// repeats after 0.5 s on each frame Timer.iterate is set.
+  /// </summary>
+  public new virtual void  OnMouseDown (){
+    physicsSpeed = PlayerPrefs.GetInt("PhysicsSpeed");
+    if (physicsSpeed > 0 && buttonDown == false) {
+      physicsSpeed--;
+      PlayerPrefs.SetInt("PhysicsSpeed", physicsSpeed);
+    };
+    buttonDown = true;
+    startTime = Time.time;
+  }
+  public new virtual void  OnMouseUp (){
+    buttonDown = false;
+  }
+  public new virtual void  Update (){
+    bool trueVariable = true;
+    // Repeats use the cached value rather than re-reading PlayerPrefs.
+    iterate = Timer.iterate;
+    if (buttonDown == trueVariable && iterate == trueVariable && Time.time > startTime + 0.5f && physicsSpeed > 0) {
+      physicsSpeed--;
+      PlayerPrefs.SetInt("PhysicsSpeed", physicsSpeed);
+    };
+  }
+  public new virtual void  Main (){
+  }
+  public int physicsSpeed;
+  public bool buttonDown;
+  public bool iterate;
+  public float startTime;
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ButtonYawMinusClicked : MonoBehaviour
+{
+  public ButtonYawMinusClicked () {
+  }
+  /// <summary>
+  /// A press lowers Yaw by one, stopping at 0. While held, it repeats after 0.5 s on each frame
+  /// Timer.iterate is set.
+  /// </summary>
+  public new virtual void  OnMouseDown (){
+    yaw = PlayerPrefs.GetInt("Yaw");
+    if (yaw > 0 && buttonDown == false) {
+      yaw--;
+      PlayerPrefs.SetInt("Yaw", yaw);
+    };
+    buttonDown = true;
+    startTime = Time.time;
+  }
+  public new virtual void  OnMouseUp (){
+    buttonDown = false;
+  }
+  public new virtual void  Update (){
+    bool trueVariable = true;
+    // Repeats use the cached yaw rather than re-reading PlayerPrefs.
+    iterate = Timer.iterate;
+    if (buttonDown == trueVariable && iterate == trueVariable && Time.time > startTime + 0.5f && yaw > 0) {
+      yaw--;
+      PlayerPrefs.SetInt("Yaw", yaw);
+    };
+  }
+  public new virtual void  Main (){
+  }
+  public int yaw;
+  public bool buttonDown;
+  public bool iterate;
+  public float startTime;
+}

@@ -1,0 +1,79 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]
+[AddComponentMenu("Camera-Control/Smooth Follow")]
+public class SmoothFollowClose : MonoBehaviour
+{
+	public Transform mainCamera;
+	
+	public double diffX;
+	
+	public double diffY;
+	
+	public double diffZ;
+	
+	public double angleH;
+	
+	public double angleV;
+	
+	public double distX;
+	
+	public double distY;
+	
+	public double distZ;
+	
+	public GUIText myGui;
+	
+	public Transform target;
+	
+	public SmoothFollowClose()
+	{
+	}
+	
+	public virtual void Update()
+	{
+		float num2;
+		Vector3 vector;
+		Vector3 vector2;
+		double num3;
+		Vector3 vector3;
+		float num4;
+		Vector3 vector4;
+		// Does nothing until a target is set.
+		if (!target)
+		{
+			return;
+		}
+		diffX = target.position.x - mainCamera.transform.position.x;
+		diffY = target.position.y - mainCamera.transform.position.y;
+		diffZ = target.position.z - mainCamera.transform.position.z;
+		// This is the horizontal bearing from the camera to the target. Sin and cos times 30 keep
+		// the object 30 units away horizontally. For example, dx 0 and dz 30 give distX 0 and
+		// distZ 30.
+		angleH = Mathf.Atan2((float)diffX, (float)diffZ);
+		distZ = Mathf.Cos((float)angleH) * 30;
+		distX = Mathf.Sin((float)angleH) * 30;
+		// The vertical angle uses diffZ, not the horizontal distance. So dy 30 with dz 30 gives 45
+		// degrees and distY of about 21.2.
+		angleV = Mathf.Atan2((float)diffY, (float)diffZ);
+		distY = Mathf.Sin((float)angleV) * 30;
+		// Mathf works in float, so the doubles are narrowed on every use.
+		double num5 = target.position.x - distX;
+		vector = transform.position;
+		Vector3 vector5;
+		num2 = (vector.x = (float)num5);
+		transform.position = vector5 = vector;
+		double num7 = target.position.y - distY;
+		vector2 = transform.position;
+		num3 = (vector2.y = (float)num7);
+		transform.position = vector4 = vector2;
+		double num8 = target.position.z - distZ;
+		vector3 = transform.position;
+		Vector3 vector6;
+		num4 = (vector3.z = (float)num8);
+		transform.position = vector6 = vector3;
+		// Aim at the target only after all three axes have moved.
+		transform.LookAt(target);
+	}
+}

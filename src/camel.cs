@@ -1,0 +1,321 @@
+using UnityEngine;
+using Random=UnityEngine.Random;
+
+[System.Serializable]
+public class camel : MonoBehaviour
+{
+	public bool rollLeft;
+	public bool rollRight;
+	public bool pitchUp;
+	public bool pitchDown;
+	public bool yawLeft;
+	public bool yawRight;
+	public bool throttleUp;
+	public bool throttleDown;
+	public float throttle;
+	public float power;
+	public float velAir;
+	public WheelCollider tailwheel;
+	public GameObject prop;
+	public GameObject propblur;
+	public GameObject aileronL;
+	public GameObject aileronR;
+	public GameObject elevators;
+	public GameObject rudder;
+	public GameObject mainCamera;
+	public bool paused;
+	public bool rightsideUp;
+	public bool flying;
+	public float glideforce;
+	public float pitch;
+	public float pitchUpStick;
+	public float pitchDownStick;
+	public float rollRightStick;
+	public float rollLeftStick;
+	public float yawRightStick;
+	public float yawLeftStick;
+	public AudioSource audioIdle1;
+	public AudioSource audioIdle2;
+	public AudioSource audio1;
+	public AudioSource audio2;
+	public float audioTime = 1.0F;
+	public float controlRightX;
+	public float controlRightY;
+	public float controlLeftX;
+	public float controlLeftY;
+	public float rollSens;
+	public float pitchSens;
+	public float yawSens;
+	public float startTime;
+	public float throttleLag;
+	public float throttleDiff;
+	public int modeNumber;
+	public bool keyControl;
+	public GUITexture leftControl;
+	public GUITexture rightControl;
+
+	public virtual void Start ()
+	{
+		keyControl = false;
+		audio1.volume = 0;
+		audioIdle1.volume = 0;
+		rollSens = PlayerPrefs.GetInt("Roll") / 50F;
+		pitchSens = PlayerPrefs.GetInt("Pitch") / 50F;
+		yawSens = PlayerPrefs.GetInt("Yaw") / 50F;
+		// Starts x at 345, which the pitch fold in FixedUpdate reads as 15.
+		var yaProxy = 345;var xtmp = transform.eulerAngles;xtmp.x = yaProxy;transform.eulerAngles = xtmp;
+		startTime = Time.time;
+		throttle = 0;
+		throttleLag = 0.0F;
+		// A stored speed of 80 gives normal time; sensitivities read 50 as 1.
+		Time.timeScale = PlayerPrefs.GetInt("PhysicsSpeed") / 80F;
+		modeNumber = PlayerPrefs.GetInt("ModeNumber");
+		return;
+	}
+
+	public virtual void Update ()
+	{
+		paused = ButtonPause.paused;
+		if (!paused)
+		{
+			Time.timeScale = PlayerPrefs.GetInt("PhysicsSpeed") / 80F;
+			audio1.mute = false;
+			audio2.mute = false;
+			audioIdle1.mute = false;
+			audioIdle2.mute = false;
+		}
+		else
+		{
+			// A time scale of 0 also stops FixedUpdate, which freezes the flight model.
+			Time.timeScale = 0.0F;
+			audio1.mute = true;
+			audio2.mute = true;
+			audioIdle1.mute = true;
+			audioIdle2.mute = true;
+		}
+		if (!paused)
+		{
+			if (keyControl==false)
+			{
+				controlRightX = DragControlRight.controlRightX;
+				controlRightY = DragControlRight.controlRightY;
+				controlLeftX = DragControlLeft.controlLeftX;
+				controlLeftY = DragControlLeft.controlLeftY;
+			}
+			else
+			{
+				leftControl.active = false;
+				rightControl.active = false;
+				controlRightX = input_keys.keyRightX;
+				controlRightY = input_keys.keyRightY;
+				controlLeftX = input_keys.keyLeftX;
+				controlLeftY = input_keys.keyLeftY;
+				leftControl.guiTexture.active = false;
+				rightControl.guiTexture.active = false;
+			}
+		}
+		if (Input.GetKeyDown(KeyCode.Escape))
+		{
+			Application.LoadLevel(0);
+		}
+		return;
+	}
+
+	public virtual void FixedUpdate ()
+	{
+		var fq = true;
+		velAir = rigidbody.velocity.magnitude;
+		// Euler x lies in 0..360, so this folds it to a signed pitch where positive means x above
+		// 180, e.g. 345 gives 15 and 10 gives -10.
+		pitch = transform.eulerAngles.x;
+		if (!(pitch <= 180))
+		{
+			pitch = 360 - pitch;
+		}
+		else
+		{
+			pitch = 0 - pitch;
+		}
+		if (modeNumber==1)
+		{
+			rigidbody.AddRelativeTorque(Vector3.forward * velAir * 7 * rollSens * -controlLeftX);
+			rigidbody.AddRelativeTorque(Vector3.left * velAir * 4 * pitchSens * -controlLeftY);
+			rigidbody.AddRelativeForce(Vector3.up * velAir * 4 * pitchSens * -controlLeftY);
+			rigidbody.AddRelativeTorque(Vector3.up * velAir * 3.2F * yawSens * controlRightX);
+			tailwheel.steerAngle = 1.5F / velAir * -controlRightX;
+			throttleLag = 100 + controlRightY;
+		}
+		if (modeNumber==2)
+		{
+			rigidbody.AddRelativeTorque(Vector3.forward * velAir * 7 * rollSens * -controlRightX);
+			rigidbody.AddRelativeTorque(Vector3.left * velAir * 4 * pitchSens * -controlRightY);
+			rigidbody.AddRelativeForce(Vector3.up * velAir * 4 * pitchSens * -controlRightY);
+			rigidbody.AddRelativeTorque(Vector3.up * velAir * 3.2F * yawSens * controlLeftX);
+			tailwheel.steerAngle = 1.5F / velAir * -controlLeftX;
+			throttleLag = 100 + controlLeftY;
+		}
+		throttleDiff = throttleLag - throttle;
+		// Throttle closes 1/80 of the gap to the target each physics step, so with a target of 100
+		// from 0 the first step adds 1.25.
+		throttle += throttleDiff / 80F;
+		power = throttle * 0.22F;
+		var yaProxy1 = prop.transform.localEulerAngles.x - (40 + throttle * 3333);var xtmp1 = prop.transform.localEulerAngles;xtmp1.x = yaProxy1;prop.transform.localEulerAngles = xtmp1;
+		prop.renderer.material.color = new Color(0, 0, 0, (40 - throttle) * 0.1F);
+		var yaProxy7 = throttle / 170;var xtmp7 = propblur.renderer.material.color;xtmp7.a = yaProxy7;propblur.renderer.material.color = xtmp7;
+		if (!(propblur.renderer.material.color.a <= 0.35F))
+		{
+			var yaProxy2 = .35F;var xtmp2 = propblur.renderer.material.color;xtmp2.a = yaProxy2;propblur.renderer.material.color = xtmp2;
+		}
+		if (!(prop.renderer.material.color.a >= 0.035F))
+		{
+			var yaProxy3 = .035F;var xtmp3 = prop.renderer.material.color;xtmp3.a = yaProxy3;prop.renderer.material.color = xtmp3;
+		}
+		audioTime += Time.deltaTime;
+		// Every 2.5 seconds the free source of each pair is started, so the loops overlap.
+		if (!(audioTime < 2.5F))
+		{
+	    	if (audio1.isPlaying == fq)
+	    	{
+				audio2.Play();
+	    	}
+	    	else
+	        {
+	        	audio1.Play();
+	        }
+	    	if (audioIdle1.isPlaying == fq)
+	    	{
+				audioIdle2.Play();
+	    	}
+	    	else
+	        {
+	        	audioIdle1.Play();
+	        }
+			audioTime = 0;
+		}
+		// At a target of 100, engine pitch is about 1.31 and volume 0.6, while idle volume drops
+		// toward zero.
+		audio1.pitch = 0.6F + throttleLag / 140;
+		audio1.volume = 0.1F + throttleLag / 200;
+		audioIdle1.pitch = 1.0F + throttleLag / 140;
+		audioIdle1.volume = 0.8F - throttleLag / 120;
+		if (modeNumber==1)
+		{
+			// Writes a raw quaternion component, so the small factors keep deflections slight.
+			var yaProxy8 = 0.003F * controlLeftX;var xtmp8 = aileronR.transform.localRotation;xtmp8.x = yaProxy8;aileronR.transform.localRotation = xtmp8;
+			var yaProxy9 = 0.003F * -controlLeftX;var xtmp9 = aileronL.transform.localRotation;xtmp9.x = yaProxy9;aileronL.transform.localRotation = xtmp9;
+			var yaProxy10 = 0.0025F * -controlLeftY;var xtmp10 = elevators.transform.localRotation;xtmp10.x = yaProxy10;elevators.transform.localRotation = xtmp10;
+			var yaProxy11 = -0.0025F * controlRightX;var xtmp11 = rudder.transform.localRotation;xtmp11.y = yaProxy11;rudder.transform.localRotation = xtmp11;
+		}
+		if (modeNumber==2)
+		{
+			var yaProxy12 = 0.003F * controlRightX;var xtmp12 = aileronR.transform.localRotation;xtmp12.x = yaProxy12;aileronR.transform.localRotation = xtmp12;
+			var yaProxy13 = 0.003F * -controlRightX;var xtmp13 = aileronL.transform.localRotation;xtmp13.x = yaProxy13;aileronL.transform.localRotation = xtmp13;
+			var yaProxy14 = 0.0025F * -controlRightY;var xtmp14 = elevators.transform.localRotation;xtmp14.x = yaProxy14;elevators.transform.localRotation = xtmp14;
+			var yaProxy15 = -0.0025F * controlLeftX;var xtmp15 = rudder.transform.localRotation;xtmp15.y = yaProxy15;rudder.transform.localRotation = xtmp15;
+		}
+		// Right side up means roll within 90 of level.
+		if ((transform.eulerAngles.z <= 90 || transform.eulerAngles.z >= 270))
+		{
+			rightsideUp = true;
+		}
+		else
+		{
+			rightsideUp = false;
+		}
+		// Falling faster than 40 downward with low throttle and x within 110 of 270 gets a fixed
+		// torque, signed by rightsideUp.
+		if ((!(rigidbody.velocity.y >= -40) && !(throttle >= 10)))
+		{
+			if (!(Mathf.Abs(transform.eulerAngles.x - 270) >= 110))
+			{
+				if (rightsideUp)
+				{
+					rigidbody.AddRelativeTorque(30000, 0, 0);
+				}
+				else
+				{
+					rigidbody.AddRelativeTorque(-30000, 0, 0);
+				}
+			}
+		}
+		// Tail wheel motion applies only on the ground above speed 20 and throttle 50; otherwise
+		// it rises 0.01 per step up to 0.1.
+		if ((flying == false && !(velAir <= 20) && !(throttle <= 50)))
+		{
+			if ((modeNumber==1 && !(controlLeftY >= -1) || modeNumber==2 && controlRightY < -1))
+			{
+				if (!(tailwheel.transform.localPosition.y >= -0.05F))
+				{
+					var yaProxy4 = tailwheel.transform.localPosition.y + 0.02F;var xtmp4 = tailwheel.transform.localPosition;xtmp4.y = yaProxy4;tailwheel.transform.localPosition = xtmp4;
+				}
+			}
+			else
+			{
+				if (!(tailwheel.transform.localPosition.y <= -0.7F))
+				{
+					// Moves the wheel by 0.5% of its gap from 0.7, e.g. from 0 it moves to
+					// -0.0035.
+					var yaProxy5 = tailwheel.transform.localPosition.y + (tailwheel.transform.localPosition.y - 0.7F) * 0.005F;var xtmp5 = tailwheel.transform.localPosition;xtmp5.y = yaProxy5;tailwheel.transform.localPosition = xtmp5;
+				}
+			}
+		}
+		else
+		{
+			if (!(tailwheel.transform.localPosition.y >= 0.1F))
+			{
+				var yaProxy6 = tailwheel.transform.localPosition.y + 0.01F;var xtmp6 = tailwheel.transform.localPosition;xtmp6.y = yaProxy6;tailwheel.transform.localPosition = xtmp6;
+			}
+		}
+		// Gliding runs only while airborne with throttle under 10.
+		if ((throttle >= 10 || flying == false))
+		{
+		}
+		else
+	    {
+		    // glideforce carries over between steps: nose down at pitch -30 adds 18 - 10 = 8 per
+		    // step, and it never drops below 0.
+		    glideforce += (0 - pitch) * 0.6F;
+			glideforce += -10;
+			if (!(glideforce >= 0))
+			{
+			    glideforce = 0;
+			}
+			rigidbody.AddRelativeForce(Vector3.forward * Mathf.Abs(rigidbody.velocity.magnitude) * glideforce);
+	    }
+		rigidbody.drag = 0.02F + velAir * 0.04F;
+		rigidbody.AddForce(Vector3.down * 200000);
+		rigidbody.AddRelativeForce(0, velAir * 200, 0);
+		// No thrust for the first 2 seconds after Start or while throttle is at 2 or below.
+		if ((Time.time - startTime <= 2 || throttle <= 2))
+		{
+		}
+		else
+	    {
+			rigidbody.AddRelativeForce(Vector3.forward * power * 16000);
+	    }
+		return;
+	}
+
+	public virtual void OnCollisionEnter ()
+	{
+		flying = false;
+		return;
+	}
+
+	public virtual void OnCollisionStay ()
+	{
+		flying = false;
+		return;
+	}
+
+	public virtual void OnCollisionExit ()
+	{
+		// Any contact ending sets flying, even if another contact remains until its next Stay.
+		flying = true;
+		return;
+	}
+
+	public virtual void Main ()
+	{
+	}
+}

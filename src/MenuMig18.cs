@@ -16,7 +16,8 @@ public class MenuMig18 : MonoBehaviour {
 	public float width;
 	public float buttonArea;
 		
-	public static int levelNo;
+	// The pick is kept in MenuSpitfire.levelNo, which FlyButton reads.
+	public static int levelNo { get { return MenuSpitfire.levelNo; } set { MenuSpitfire.levelNo = value; } }
 	
 	public int firstTime;
 	public GUIText myGui;

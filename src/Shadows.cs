@@ -13,7 +13,7 @@ public class Shadows : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		if (!SystemInfo.supportsShadows)
+		if (SystemInfo.supportsShadows)
 		{
 			light.shadows = LightShadows.Soft;
 		}

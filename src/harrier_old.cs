@@ -335,17 +335,17 @@ public virtual void  FixedUpdate (){
 	audio1.pitch = 2+(throttleLag/20.0f);
 	audio1.volume = 0.3f + (throttleLag/200.0f);
 
-// Hover mode reads the DragControl statics directly rather than the fields chosen in Update.
+// Hover mode reads the fields chosen in Update, as forward flight does.
 if (flapDown == true){
     //Aileron Augmenting Torque
-    rigidbody.AddRelativeTorque (Vector3.forward * (velAir * 5)* rollSens* -DragControlRight.controlRightX);
+    rigidbody.AddRelativeTorque (Vector3.forward * (velAir * 5)* rollSens* -controlRightX);
 
     //Elevator Augmenting Torque
-    rigidbody.AddRelativeTorque (Vector3.left * (velAir * 4)* pitchSens* -DragControlRight.controlRightY);
-    rigidbody.AddRelativeForce (Vector3.up * (velAir * 7.5f)* pitchSens* -DragControlRight.controlRightY);
+    rigidbody.AddRelativeTorque (Vector3.left * (velAir * 4)* pitchSens* -controlRightY);
+    rigidbody.AddRelativeForce (Vector3.up * (velAir * 7.5f)* pitchSens* -controlRightY);
 
     //Rudder Augmenting Torque
-    rigidbody.AddRelativeTorque (Vector3.up * (velAir * 4.6f)* yawSens* DragControlLeft.controlLeftX);
+    rigidbody.AddRelativeTorque (Vector3.up * (velAir * 4.6f)* yawSens* controlLeftX);
 
     // A centred stick holds the target at 100.
     throttleLag = 100+controlLeftY;

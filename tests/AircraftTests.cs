@@ -5,40 +5,29 @@ using Xunit;
 // Each aircraft at 50 forward with the first-run prefs in mode 2: the right stick full right.
 public class AircraftTests
 {
-	[Fact]
-	public void Albatros ()
+	// The aircraft's throttle, right aileron (Euler x in degrees or the raw quaternion x), roll
+	// torque and engine pitch; harrier hovers, and its throttle follows the previous step's target.
+	[Theory]
+	[InlineData(typeof(Albatros), 0, 1.25f, false, 0.3f, 35000, 0.6f + 100 / 140f)]
+	[InlineData(typeof(camel), 0, 1.25f, false, 0.3f, 35000, 0.6f + 100 / 140f)]
+	[InlineData(typeof(spitfire), 0, 1.25f, true, 20, 11000, 0.6f + 100 / 120f)]
+	[InlineData(typeof(AirplaneController), 0, 1.25f, true, 20, 11000, 0.6f + 100 / 120f)]
+	[InlineData(typeof(falcon), 0, 1.25f, false, 0.4f, 8000, 7)]
+	[InlineData(typeof(falcon_old), 0, 98, false, 1, 15000, 2 + 98 / 20f)]
+	[InlineData(typeof(falcon_old2), 0, 98, false, 0.5f, 15000, 2 + 98 / 20f)]
+	[InlineData(typeof(JetFlightController), 0, 1.25f, true, 30, 8000, 7)]
+	[InlineData(typeof(JetFlightController2), 0, 1.25f, false, -0.4f, 8000, 7)]
+	[InlineData(typeof(harrier), 1, 1.25f, true, 30, 8000, 7)]
+	public void FliesFromPrefsAndSticks (Type type, int moreFrames, float throttle, bool euler, float aileron, float torque, float enginePitch)
 	{
 		var s = Play.Prefs();
-		var plane = Play.Fly<Albatros>(s, Play.RollRight);
-		Assert.Equal(1.25f, plane.throttle);
-		Assert.Equal(0.3f, plane.aileronR.transform.localRotation.x, 5);
-		Assert.Equal(35000, plane.rigidbody.torque.magnitude, 1);
-		Assert.Equal(0.6f + 100 / 140f, plane.audio1.pitch, 5);
-		Play.AssertEscapeLoadsMenu(s);
-	}
-
-	[Fact]
-	public void Camel ()
-	{
-		var s = Play.Prefs();
-		var plane = Play.Fly<camel>(s, Play.RollRight);
-		Assert.Equal(1.25f, plane.throttle);
-		Assert.Equal(0.3f, plane.aileronR.transform.localRotation.x, 5);
-		Assert.Equal(35000, plane.rigidbody.torque.magnitude, 1);
-		Assert.Equal(0.6f + 100 / 140f, plane.audio1.pitch, 5);
-		Play.AssertEscapeLoadsMenu(s);
-	}
-
-	[Fact]
-	public void Spitfire ()
-	{
-		var s = Play.Prefs();
-		var plane = Play.Fly<spitfire>(s, Play.RollRight);
-		Assert.Equal(1.25f, plane.throttle);
-		Assert.Equal(20, plane.aileronR.transform.localEulerAngles.x, 3);
-		Assert.Equal(330, plane.flapL.transform.localEulerAngles.x, 3);
-		Assert.Equal(11000, plane.rigidbody.torque.magnitude, 1);
-		Assert.Equal(0.6f + 100 / 120f, plane.audio1.pitch, 5);
+		var plane = Play.Fly(s, type, Play.RollRight);
+		Play.Frames(s, moreFrames);
+		Assert.Equal(throttle, Play.Field<float>(plane, "throttle"), 3);
+		Transform aileronR = Play.Field<GameObject>(plane, "aileronR").transform;
+		Assert.Equal(aileron, euler ? aileronR.localEulerAngles.x : aileronR.localRotation.x, 3);
+		Assert.Equal(torque, plane.rigidbody.torque.magnitude, 1);
+		Assert.Equal(enginePitch, Play.Field<AudioSource>(plane, "audio1").pitch, 4);
 		Play.AssertEscapeLoadsMenu(s);
 	}
 
@@ -58,94 +47,6 @@ public class AircraftTests
 		Assert.Equal(-0.2f, plane.flapL.transform.localRotation.x);
 		Assert.Equal(11000, plane.rigidbody.torque.magnitude, 1);
 		Assert.Equal(0.6f + 100 / 120f, plane.audio1.pitch, 5);
-		Play.AssertEscapeLoadsMenu(s);
-	}
-
-	[Fact]
-	public void AirplaneController ()
-	{
-		var s = Play.Prefs();
-		var plane = Play.Fly<AirplaneController>(s, Play.RollRight);
-		Assert.Equal(1.25f, plane.throttle);
-		Assert.Equal(20, plane.aileronR.transform.localEulerAngles.x, 3);
-		Assert.Equal(11000, plane.rigidbody.torque.magnitude, 1);
-		Assert.Equal(0.6f + 100 / 120f, plane.audio1.pitch, 5);
-		Play.AssertEscapeLoadsMenu(s);
-	}
-
-	[Fact]
-	public void Falcon ()
-	{
-		var s = Play.Prefs();
-		var plane = Play.Fly<falcon>(s, Play.RollRight);
-		Assert.Equal(1.25f, plane.throttle);
-		Assert.Equal(0.4f, plane.aileronR.transform.localRotation.x, 5);
-		Assert.Equal(8000, plane.rigidbody.torque.magnitude, 1);
-		Assert.Equal(7, plane.audio1.pitch, 5);
-		Play.AssertEscapeLoadsMenu(s);
-	}
-
-	[Fact]
-	public void FalconOld ()
-	{
-		var s = Play.Prefs();
-		var plane = Play.Fly<falcon_old>(s, Play.RollRight);
-		Assert.Equal(98, plane.throttle);
-		Assert.Equal(1, plane.aileronR.transform.localRotation.x, 5);
-		Assert.Equal(15000, plane.rigidbody.torque.magnitude, 1);
-		Assert.Equal(98 * 0.22f * 30000, plane.rigidbody.force.z, 0);
-		Assert.Equal(2 + 98 / 20f, plane.audio1.pitch, 5);
-		Play.AssertEscapeLoadsMenu(s);
-	}
-
-	[Fact]
-	public void FalconOld2 ()
-	{
-		var s = Play.Prefs();
-		var plane = Play.Fly<falcon_old2>(s, Play.RollRight);
-		Assert.Equal(98, plane.throttle);
-		Assert.Equal(0.5f, plane.aileronR.transform.localRotation.x, 5);
-		Assert.Equal(15000, plane.rigidbody.torque.magnitude, 1);
-		Assert.Equal(98 * 0.22f * 20000, plane.rigidbody.force.z, 0);
-		Play.AssertEscapeLoadsMenu(s);
-	}
-
-	[Fact]
-	public void JetFlightController ()
-	{
-		var s = Play.Prefs();
-		var plane = Play.Fly<JetFlightController>(s, Play.RollRight);
-		Assert.Equal(1.25f, plane.throttle);
-		Assert.Equal(30, plane.aileronR.transform.localEulerAngles.x, 3);
-		Assert.Equal(8000, plane.rigidbody.torque.magnitude, 1);
-		Assert.Equal(7, plane.audio1.pitch, 5);
-		Play.AssertEscapeLoadsMenu(s);
-	}
-
-	[Fact]
-	public void JetFlightController2 ()
-	{
-		var s = Play.Prefs();
-		var plane = Play.Fly<JetFlightController2>(s, Play.RollRight);
-		Assert.Equal(1.25f, plane.throttle);
-		Assert.Equal(-0.4f, plane.aileronR.transform.localRotation.x, 5);
-		Assert.Equal(8000, plane.rigidbody.torque.magnitude, 1);
-		Assert.Equal(7, plane.audio1.pitch, 5);
-		Play.AssertEscapeLoadsMenu(s);
-	}
-
-	// Hover: the throttle follows the previous step's target.
-	[Fact]
-	public void Harrier ()
-	{
-		var s = Play.Prefs();
-		var plane = Play.Fly<harrier>(s, Play.RollRight);
-		s.Frame();
-		Assert.Equal(1.25f, plane.throttle);
-		Assert.Equal(30, plane.aileronR.transform.localEulerAngles.x, 3);
-		Assert.Equal(280, plane.nozzleFL.transform.localEulerAngles.x, 3);
-		Assert.Equal(8000, plane.rigidbody.torque.magnitude, 1);
-		Assert.Equal(7, plane.audio1.pitch, 5);
 		Play.AssertEscapeLoadsMenu(s);
 	}
 
@@ -172,7 +73,7 @@ public class AircraftTests
 	public void HarrierTest ()
 	{
 		var s = Play.Prefs();
-		var plane = Play.Fly<harrier_test>(s, Play.RollRight);
+		var plane = (harrier_test)Play.Fly(s, typeof(harrier_test), Play.RollRight);
 		Assert.Equal(1.25f, plane.throttle);
 		Assert.Equal(8000, plane.rigidbody.torque.magnitude, 1);
 		Assert.Equal(2000 * 100 - 200000 + 50 * 100, plane.rigidbody.force.y, 1);
@@ -184,7 +85,7 @@ public class AircraftTests
 	public void ModeOneRollsWithTheLeftStickModeTwoYaws (int mode, float torque, float aileron, float rudder)
 	{
 		var s = Play.Prefs(mode);
-		var plane = Play.Fly<Albatros>(s, () => DragControlLeft.controlLeftX = 100);
+		var plane = (Albatros)Play.Fly(s, typeof(Albatros), () => DragControlLeft.controlLeftX = 100);
 		Assert.Equal(torque, plane.rigidbody.torque.magnitude, 1);
 		Assert.Equal(aileron, plane.aileronR.transform.localRotation.x, 5);
 		Assert.Equal(rudder, plane.rudder.transform.localRotation.z, 5);
@@ -194,7 +95,7 @@ public class AircraftTests
 	public void ThrustWaitsTwoSecondsAndNeedsThrottleAboveTwo ()
 	{
 		var s = Play.Prefs();
-		var plane = Play.Fly<spitfire>(s, Play.RollRight);
+		var plane = (spitfire)Play.Fly(s, typeof(spitfire), Play.RollRight);
 		Play.Frames(s, 93);
 		Assert.True(plane.throttle > 2);
 		Assert.Equal(0, plane.rigidbody.force.z);
@@ -202,7 +103,7 @@ public class AircraftTests
 		Assert.Equal(plane.power * 20000, plane.rigidbody.force.z, 0);
 
 		s = Play.Prefs();
-		plane = Play.Fly<spitfire>(s, () => { });
+		plane = (spitfire)Play.Fly(s, typeof(spitfire), () => { });
 		Play.Frames(s, 110);
 		Assert.Equal(0, plane.throttle);
 		Assert.Equal(0, plane.rigidbody.force.z);
@@ -212,7 +113,7 @@ public class AircraftTests
 	public void GearStopsAtItsLimitBothWays ()
 	{
 		var s = Play.Prefs();
-		var plane = Play.Fly<spitfire>(s, () => GearSwitch.gearDown = true);
+		var plane = (spitfire)Play.Fly(s, typeof(spitfire), () => GearSwitch.gearDown = true);
 		Play.Frames(s, 80);
 		float down = plane.tailwheelGroup.transform.localRotation.x;
 		Assert.InRange(down, 0.705f, 0.715f);

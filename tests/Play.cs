@@ -54,9 +54,9 @@ static class Play
 
 	// Starts the aircraft with the touch sticks and switches at rest, at 50 forward, then flies
 	// one frame with the sticks the test sets.
-	public static T Fly<T> (Scene s, Action sticks) where T : MonoBehaviour
+	public static MonoBehaviour Fly (Scene s, Type aircraft, Action sticks)
 	{
-		var plane = s.Add<T>();
+		var plane = s.Add(aircraft);
 		s.Add<DragControlLeft>();
 		s.Add<DragControlRight>();
 		s.Add<FlapSwitch>();

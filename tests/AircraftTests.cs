@@ -35,10 +35,7 @@ public class AircraftTests
 	public void Mustang ()
 	{
 		var s = Play.Prefs();
-		var plane = s.Add<mustang>();
-		s.Add<input_keys>();
-		plane.rigidbody.velocity = new Vector3(0, 0, 50);
-		s.Frame();
+		var plane = (mustang)Play.FlyByKeys(s, typeof(mustang));
 		Assert.Equal(1.25f, plane.throttle);
 		Input.heldKeys.Add(KeyCode.RightArrow);
 		Play.Frames(s, 2);
@@ -55,11 +52,8 @@ public class AircraftTests
 	public void HarrierOld ()
 	{
 		var s = Play.Prefs();
-		var plane = s.Add<harrier_old>();
-		s.Add<input_keys>();
-		plane.rigidbody.velocity = new Vector3(0, 0, 50);
 		DragControlRight.controlRightX = DragControlRight.controlRightY = DragControlLeft.controlLeftX = 0;
-		s.Frame();
+		var plane = (harrier_old)Play.FlyByKeys(s, typeof(harrier_old));
 		Input.heldKeys.Add(KeyCode.RightArrow);
 		Play.Frames(s, 2);
 		Assert.Equal(100 * (1 - Math.Pow(79 / 80.0, 2)), plane.throttle, 3);

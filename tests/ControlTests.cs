@@ -52,10 +52,7 @@ public class ControlTests
 	public void KeysSetTheSticksAndToggleFlapsAndGear ()
 	{
 		var s = Play.Prefs();
-		var plane = s.Add<mustang>();
-		s.Add<input_keys>();
-		plane.rigidbody.velocity = new Vector3(0, 0, 50);
-		s.Frame();
+		var plane = (mustang)Play.FlyByKeys(s, typeof(mustang));
 		Input.heldKeys.Add(KeyCode.RightArrow);
 		Input.heldKeys.Add(KeyCode.W);
 		Play.Frames(s, 2);

@@ -68,6 +68,16 @@ static class Play
 		return plane;
 	}
 
+	// Starts a keyboard-flown aircraft at 50 forward.
+	public static MonoBehaviour FlyByKeys (Scene s, Type aircraft)
+	{
+		var plane = s.Add(aircraft);
+		s.Add<input_keys>();
+		plane.rigidbody.velocity = new Vector3(0, 0, 50);
+		s.Frame();
+		return plane;
+	}
+
 	// Mode 2: the right stick full right, the throttle stick centred.
 	public static void RollRight ()
 	{

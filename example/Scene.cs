@@ -114,7 +114,10 @@ public class Scene
 		if (Time.timeScale > 0)
 		{
 			foreach (GameObject o in objects)
-				o.GetComponent<Rigidbody>().force = o.GetComponent<Rigidbody>().torque = new Vector3(0, 0, 0);
+			{
+				Rigidbody body = o.GetComponent<Rigidbody>();
+				body.force = body.torque = new Vector3(0, 0, 0);
+			}
 			Send("FixedUpdate");
 		}
 		frame++;

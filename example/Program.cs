@@ -9,7 +9,7 @@ using UnityEngine;
 
 public static class Program
 {
-	const string Usage = "usage: dotnet run --project example -- [--screen WxH] [--frames N] [--pref Key=Int] "
+	const string Usage = "usage: dotnet run --project example -- [--screen WxH] [--frames N] [--level N] [--pref Key=Int] "
 		+ "[--pos Name=X,Y,Z] [--vel Name=X,Y,Z] [--mouse X,Y[@F]] [--click X,Y@F[-G]] [--touch Phase,X,Y@F] "
 		+ "[--key Code@F[-G]] [--send Message@F] Script [Script ...]";
 
@@ -32,7 +32,7 @@ public static class Program
 
 	static void Run (string[] args)
 	{
-		int width = 960, height = 640, frames = 1;
+		int width = 960, height = 640, frames = 1, level = 0;
 		var names = new List<string>();
 		var prefs = new List<string[]>();
 		var places = new List<Action<Scene>>();
@@ -63,6 +63,9 @@ public static class Program
 					break;
 				case "--frames":
 					frames = Int(value);
+					break;
+				case "--level":
+					level = Int(value);
 					break;
 				case "--pref":
 					prefs.Add(Pair(value));
@@ -113,6 +116,7 @@ public static class Program
 			throw new FormatException("name at least one script");
 
 		var scene = new Scene(width, height);
+		Application.loadedLevel = level;
 		foreach (string[] pref in prefs)
 			PlayerPrefs.SetInt(pref[0], Int(pref[1]));
 		foreach (string name in names)

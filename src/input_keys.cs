@@ -21,22 +21,19 @@ public class input_keys : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		keyLeftX = 0;
-		if (Input.GetKey(KeyCode.D)) keyLeftX = 100;
-		if (Input.GetKey(KeyCode.A)) keyLeftX = -100;
-		keyLeftY = 0;
-		if (Input.GetKey(KeyCode.W)) keyLeftY = 100;
-		if (Input.GetKey(KeyCode.S)) keyLeftY = -100;
-		
-		keyRightX = 0;
-		if (Input.GetKey(KeyCode.RightArrow)) keyRightX = 100;
-		if (Input.GetKey(KeyCode.LeftArrow)) keyRightX = -100;
-		keyRightY = 0;
-		if (Input.GetKey(KeyCode.UpArrow)) keyRightY = 100;
-		if (Input.GetKey(KeyCode.DownArrow)) keyRightY = -100;
+		keyLeftX = Axis(KeyCode.D, KeyCode.A);
+		keyLeftY = Axis(KeyCode.W, KeyCode.S);
+		keyRightX = Axis(KeyCode.RightArrow, KeyCode.LeftArrow);
+		keyRightY = Axis(KeyCode.UpArrow, KeyCode.DownArrow);
 		
 		// Toggle only on the frame the key goes down, so a held key flips the switch once.
 		if (Input.GetKeyDown(KeyCode.F)) flapDown = !flapDown;
 		if (Input.GetKeyDown(KeyCode.G)) gearDown = !gearDown;
+	}
+	
+	// 100 while the plus key is held, -100 while the minus key is (the minus key wins when both are).
+	static float Axis (KeyCode plus, KeyCode minus) {
+		if (Input.GetKey(minus)) return -100;
+		return Input.GetKey(plus) ? 100 : 0;
 	}
 }

@@ -278,7 +278,7 @@ if (modeNumber == 1) {
 
 	// Steering scales with 1/velAir, so the tailwheel turns less as speed rises. At 10 m/s a full
 	// unit of input gives 0.15.
-	tailwheel.steerAngle = 1.5f / velAir * -controlRightX;
+	if (velAir > 0) tailwheel.steerAngle = 1.5f / velAir * -controlRightX;
 
 	// Stick Y is added to a base of 100, so a centred stick still targets throttle 100.
 	throttleLag = 100 + controlRightY;
@@ -293,7 +293,7 @@ if (modeNumber == 2) {
 	rigidbody.AddRelativeTorque(Vector3.up * velAir * 2.0f * yawSens * controlLeftX);
 	
 
-	tailwheel.steerAngle = 1.5f / velAir * -controlLeftX;
+	if (velAir > 0) tailwheel.steerAngle = 1.5f / velAir * -controlLeftX;
 
 	throttleLag = 100 + controlLeftY;
 }
@@ -379,7 +379,7 @@ if (modeNumber == 2) {
 	
 
 	// During the takeoff roll above 20 speed and 50 throttle, the tailwheel's local y is nudged.
-	// Pulling either stick below -1 resets it to 0.
+	// Pulling the pitch stick below -1 resets it to 0.
 	if (!flying && velAir > 20 && throttle > 50) {
 
 		if (tailwheel.transform.localPosition.y > -1.5f) {
@@ -388,7 +388,7 @@ if (modeNumber == 2) {
 
 		}
 
-		if (controlRightY < -1 || controlLeftY < -1) {
+		if ((modeNumber == 2 && controlRightY < -1) || (modeNumber == 1 && controlLeftY < -1)) {
 
 		SetLocalPositionY(tailwheel.transform, 0);
 		}
@@ -402,7 +402,7 @@ if (modeNumber == 2) {
 	//Vjetar dolje za flaps(decreases stall speed)
 	if (flapDown) {
 	
-		if (flying) {
+		if (flying && velAir > 0) {
 
 		// Flap lift is applied 2 units behind centre and grows as 1/velAir. At 50 speed that is
 		// 2000, and at 10 it is 10000.

@@ -83,7 +83,7 @@ public class Albatros : MonoBehaviour
       rigidbody.AddRelativeTorque(Vector3.left * velAir * 4 * pitchSens * -controlLeftY);
       rigidbody.AddRelativeForce(Vector3.up * velAir * 4 * pitchSens * -controlLeftY);
       rigidbody.AddRelativeTorque(Vector3.up * velAir * 2.2f * yawSens * controlRightX);
-      tailwheel.steerAngle = 1.5f / velAir * -controlRightX;
+      if (velAir > 0) tailwheel.steerAngle = 1.5f / velAir * -controlRightX;
       // A centred stick gives a throttle target of 100.
       throttleLag = 100 + controlRightY;
     }
@@ -92,7 +92,7 @@ public class Albatros : MonoBehaviour
       rigidbody.AddRelativeTorque(Vector3.left * velAir * 4 * pitchSens * -controlRightY);
       rigidbody.AddRelativeForce(Vector3.up * velAir * 4 * pitchSens * -controlRightY);
       rigidbody.AddRelativeTorque(Vector3.up * velAir * 2.2f * yawSens * controlLeftX);
-      tailwheel.steerAngle = 1.5f / velAir * -controlLeftX;
+      if (velAir > 0) tailwheel.steerAngle = 1.5f / velAir * -controlLeftX;
       throttleLag = 100 + controlLeftY;
     }
     // Throttle closes 1/80 of the gap each physics step. Going from 0 toward 100, the first step
@@ -147,6 +147,10 @@ public class Albatros : MonoBehaviour
     audio1.volume = 0.1f + throttleLag / 200;
     audioIdle1.pitch = 1 + throttleLag / 140;
     audioIdle1.volume = 0.8f - throttleLag / 120;
+    audio2.pitch = audio1.pitch;
+    audio2.volume = audio1.volume;
+    audioIdle2.pitch = audioIdle1.pitch;
+    audioIdle2.volume = audioIdle1.volume;
     if (modeNumber == 1) {
       // Ailerons take opposite values from the roll stick. The elevator follows the pitch stick
       // and the rudder follows the yaw stick.
@@ -195,7 +199,7 @@ public class Albatros : MonoBehaviour
     // torque is added. Its sign flips when inverted.
     if (rigidbody.velocity.y < -40 && throttle < 10) if (Mathf.Abs(transform.eulerAngles.x - 270) < 110) if (rightsideUp) rigidbody.AddRelativeTorque(new Vector3(30000, 0, 0)); else rigidbody.AddRelativeTorque(new Vector3(-30000, 0, 0));
     // On the ground above speed 20 and throttle 50, the tailwheel creeps down, by 0.0035 per step
-    // from y 0. Pushing either stick below -1 snaps it to 0. Otherwise it rises 0.01 per step up
+    // from y 0. Pushing the pitch stick below -1 snaps it to 0. Otherwise it rises 0.01 per step up
     // to 0.1.
     if (flying == false && velAir > 20 && throttle > 50) {
       if (tailwheel.transform.localPosition.y > -0.7f) {
@@ -204,7 +208,7 @@ public class Albatros : MonoBehaviour
         _temp31.y = _temp30;
         tailwheel.transform.localPosition = _temp31;
       };
-      if (controlRightY < -1 || controlLeftY < -1) {
+      if ((modeNumber == 2 && controlRightY < -1) || (modeNumber == 1 && controlLeftY < -1)) {
         int _temp32 = 0;
         Vector3 _temp33 = tailwheel.transform.localPosition;
         _temp33.y = _temp32;

@@ -440,7 +440,7 @@ public class JetFlightController : MonoBehaviour
 			}
 		}
 
-		if (flapDown == true && flying == true) {
+		if (flapDown == true && flying == true && velAir > 0) {
 			// Flap lift is applied 2 units behind the origin, so it also pitches the jet. It
 			// shrinks with speed: at velAir 50 it is 2000.
 			rigidbody.AddForceAtPosition(new Vector3(0, 1 / velAir * 100000, 0),

@@ -335,9 +335,9 @@ public class JetFlightController2 : MonoBehaviour {
 				rigidbody.AddRelativeTorque(new Vector3(-30000, 0, 0));
 		
 		if (flapDown == true)
-			if (flying == true){
+			if (flying == true && velAir > 0){
 			// With flaps down in the air, an upward push behind the centre grows as speed falls,
-			// e.g. 1000 at speed 100; at speed 0 the term is infinite.
+			// e.g. 1000 at speed 100; at speed 0 it is skipped.
 			rigidbody.AddForceAtPosition(new Vector3(0, (1/velAir) * 100000, 0), transform.TransformPoint(0, 0, -2));
 			rigidbody.AddRelativeForce(new Vector3(0, velAir * 400, 0));
 			}

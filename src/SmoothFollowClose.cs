@@ -54,9 +54,9 @@ public class SmoothFollowClose : MonoBehaviour
 		angleH = Mathf.Atan2((float)diffX, (float)diffZ);
 		distZ = Mathf.Cos((float)angleH) * 30;
 		distX = Mathf.Sin((float)angleH) * 30;
-		// The vertical angle uses diffZ, not the horizontal distance. So dy 30 with dz 30 gives 45
-		// degrees and distY of about 21.2.
-		angleV = Mathf.Atan2((float)diffY, (float)diffZ);
+		// The vertical angle is taken over the horizontal distance. So dy 30 with dx 0 and dz 30
+		// gives 45 degrees and distY of about 21.2.
+		angleV = Mathf.Atan2((float)diffY, Mathf.Sqrt((float)(diffX * diffX + diffZ * diffZ)));
 		distY = Mathf.Sin((float)angleV) * 30;
 		// Mathf works in float, so the doubles are narrowed on every use.
 		double num5 = target.position.x - distX;

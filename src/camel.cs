@@ -142,7 +142,7 @@ public class camel : MonoBehaviour
 			rigidbody.AddRelativeTorque(Vector3.left * velAir * 4 * pitchSens * -controlLeftY);
 			rigidbody.AddRelativeForce(Vector3.up * velAir * 4 * pitchSens * -controlLeftY);
 			rigidbody.AddRelativeTorque(Vector3.up * velAir * 3.2F * yawSens * controlRightX);
-			tailwheel.steerAngle = 1.5F / velAir * -controlRightX;
+			if (velAir > 0) tailwheel.steerAngle = 1.5F / velAir * -controlRightX;
 			throttleLag = 100 + controlRightY;
 		}
 		if (modeNumber==2)
@@ -151,7 +151,7 @@ public class camel : MonoBehaviour
 			rigidbody.AddRelativeTorque(Vector3.left * velAir * 4 * pitchSens * -controlRightY);
 			rigidbody.AddRelativeForce(Vector3.up * velAir * 4 * pitchSens * -controlRightY);
 			rigidbody.AddRelativeTorque(Vector3.up * velAir * 3.2F * yawSens * controlLeftX);
-			tailwheel.steerAngle = 1.5F / velAir * -controlLeftX;
+			if (velAir > 0) tailwheel.steerAngle = 1.5F / velAir * -controlLeftX;
 			throttleLag = 100 + controlLeftY;
 		}
 		throttleDiff = throttleLag - throttle;
@@ -198,6 +198,10 @@ public class camel : MonoBehaviour
 		audio1.volume = 0.1F + throttleLag / 200;
 		audioIdle1.pitch = 1.0F + throttleLag / 140;
 		audioIdle1.volume = 0.8F - throttleLag / 120;
+		audio2.pitch = audio1.pitch;
+		audio2.volume = audio1.volume;
+		audioIdle2.pitch = audioIdle1.pitch;
+		audioIdle2.volume = audioIdle1.volume;
 		if (modeNumber==1)
 		{
 			// Writes a raw quaternion component, so the small factors keep deflections slight.

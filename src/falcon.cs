@@ -308,10 +308,10 @@ public class falcon : MonoBehaviour
 
 		//Forward face forces
 		//Lift and Flaps
-		if ((flapDown) && (flying))
+		if ((flapDown) && (flying) && (velAir > 0))
 		{
 			// This force grows as speed falls: at speed 50 it is 2000, and near zero speed it
-			// becomes very large or infinite.
+			// becomes very large; at zero it is skipped.
 			rigidbody.AddForceAtPosition(new Vector3(0, (1 / velAir) * 100000, 0),
 				transform.TransformPoint(new Vector3(0, 0, -2f)));
 

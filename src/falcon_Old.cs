@@ -100,9 +100,9 @@ public class falcon_old : MonoBehaviour
 		rudder.transform.localRotation = rotation;
 
 		rotation = nosewheelGroup.transform.localRotation;
-		// Nosewheel deflection shrinks as speed grows; at velAir 0, before the first FixedUpdate,
-		// this divides by zero.
-		rotation.y = -1 / velAir * controlLeftX;
+		// Nosewheel deflection shrinks as speed grows; at velAir 0, as before the first
+		// FixedUpdate, it keeps its last value.
+		if (velAir > 0) rotation.y = -1 / velAir * controlLeftX;
 		nosewheelGroup.transform.localRotation = rotation;
 
 		if(flapDown)
@@ -249,7 +249,7 @@ public class falcon_old : MonoBehaviour
 
 		// Steering fades with speed: at 15 units per second and stick 10 the angle is 1.5 / 15 *
 		// 10 = 1 degree.
-		nosewheel.steerAngle = 1.5f / velAir * controlLeftX;
+		if (velAir > 0) nosewheel.steerAngle = 1.5f / velAir * controlLeftX;
 
 		// The left stick is offset by 98, so a centred stick already gives near full throttle;
 		// values within 5 of zero count as idle.
@@ -283,10 +283,10 @@ public class falcon_old : MonoBehaviour
 			}
 		}
 
-		if (flapDown && flying)
+		if (flapDown && flying && velAir > 0)
 		{
 			// Flap force is applied behind the centre and falls with speed; velAir 50 gives 2000
-			// upward, while near zero speed it grows without limit.
+			// upward, while near zero speed it grows without limit (at zero it is skipped).
 			rigidbody.AddForceAtPosition(new Vector3(0, 1 / velAir * 100000, 0), transform.TransformPoint(new Vector3(0, 0, -2)));
 			rigidbody.AddRelativeForce(new Vector3(0, velAir * 400, 0));
 		}

@@ -229,7 +229,7 @@ public class falcon_old2 : MonoBehaviour
 
 		// Sign is reversed from the rudder's input so the nosewheel turns the same way the rudder
 		// deflects.
-		nosewheel.steerAngle = 1.5f / velAir * -controlLeftX;
+		if (velAir > 0) nosewheel.steerAngle = 1.5f / velAir * -controlLeftX;
 
 		throttle = 98 + controlLeftY;
 
@@ -292,7 +292,7 @@ public class falcon_old2 : MonoBehaviour
 			}
 		}
 
-		if (flapDown && flying)
+		if (flapDown && flying && velAir > 0)
 		{
 			rigidbody.AddForceAtPosition(new Vector3(0, 1 / velAir * 100000, 0), transform.TransformPoint(new Vector3(0, 0, -2)));
 			// Flap lift per unit speed is 700 here against 400 in the other variant.

@@ -353,8 +353,8 @@ if (flapDown == true){
     rigidbody.AddRelativeForce (Vector3.up * throttle*1500);
 }
 
-// Thrust and flight controls with flaps up run only in mode 2.
-if (flapDown == false && modeNumber == 2){
+// Thrust and flight controls with flaps up run in modes 1 and 2, on the sticks hover uses.
+if (flapDown == false && (modeNumber == 1 || modeNumber == 2)){
 
      //Aileron Augmenting Torque
     rigidbody.AddRelativeTorque (Vector3.forward * (velAir * 0.7f)* rollSens* -controlRightX);

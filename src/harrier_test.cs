@@ -117,7 +117,7 @@ public virtual void  Update (){
 	}
 
 
-// FixedUpdate overwrites this with left stick Y whenever it runs a flap branch, whatever the mode.
+// FixedUpdate sets the left-stick target again in each flap branch, except in mode 1.
 if(modeNumber == 2) throttleLag = 100+controlLeftY;
 if(modeNumber == 1) throttleLag = 100+controlRightY;
 
@@ -139,6 +139,7 @@ public virtual void  FixedUpdate (){
 
     //Get the pitch for Gliding calculations
     pitch = transform.eulerAngles.x;
+    if (pitch <= 180) pitch = 0 - pitch; else pitch = 360 - pitch;
 
 if (flapDown == true){
 
@@ -151,7 +152,7 @@ if (flapDown == true){
     //Rudder Augmenting Torque
     rigidbody.AddRelativeTorque (Vector3.up * 120 * yawSens* controlLeftX);
 
-    throttleLag = 100+controlLeftY;
+    if(modeNumber != 1) throttleLag = 100+controlLeftY;
 
     // With a centred stick this gives 2000 × 100 = 200000, matching the constant downward push at
     // 599.
@@ -176,7 +177,7 @@ if (flapDown == false){
     //Rudder Augmenting Torque
     rigidbody.AddRelativeTorque (Vector3.up * (velAir * 1)* yawSens* controlLeftX);
 
-	throttleLag = 100+controlLeftY;
+	if(modeNumber != 1) throttleLag = 100+controlLeftY;
 
     // No startup delay or minimum throttle here, unlike the other version.
     rigidbody.AddForce (transform.forward * power*30000);

@@ -424,7 +424,7 @@ public class mustang : MonoBehaviour
             this.rigidbody.AddRelativeForce(Vector3.up * this.velAir * 1 * this.pitchSens * -this.controlLeftY);
             this.rigidbody.AddRelativeTorque(Vector3.up * this.velAir * 2 * this.yawSens * this.controlRightX);
             // Tail wheel steering shrinks as speed rises: at a velAir of 10 full stick gives 0.15.
-            this.tailwheel.steerAngle = 1.5F / this.velAir * -this.controlRightX;
+            if (this.velAir > 0) this.tailwheel.steerAngle = 1.5F / this.velAir * -this.controlRightX;
             this.throttleLag = 100 + this.controlRightY;
         }
         if (this.modeNumber == 2)
@@ -433,7 +433,7 @@ public class mustang : MonoBehaviour
             this.rigidbody.AddRelativeTorque(Vector3.left * this.velAir * 1 * this.pitchSens * -this.controlRightY);
             this.rigidbody.AddRelativeForce(Vector3.up * this.velAir * 1 * this.pitchSens * -this.controlRightY);
             this.rigidbody.AddRelativeTorque(Vector3.up * this.velAir * 2 * this.yawSens * this.controlLeftX);
-            this.tailwheel.steerAngle = 1.5F / this.velAir * -this.controlLeftX;
+            if (this.velAir > 0) this.tailwheel.steerAngle = 1.5F / this.velAir * -this.controlLeftX;
             this.throttleLag = 100 + this.controlLeftY;
         }
         this.throttleDiff = this.throttleLag - this.throttle;
@@ -544,7 +544,7 @@ public class mustang : MonoBehaviour
                 tailwheelPosition.y = tailwheelPosition.y + (tailwheelPosition.y - 1.5F) * 0.005F;
                 this.tailwheel.transform.localPosition = tailwheelPosition;
             }
-            if (this.controlRightY < -1F || this.controlLeftY < -1F)
+            if ((this.modeNumber == 2 && this.controlRightY < -1F) || (this.modeNumber == 1 && this.controlLeftY < -1F))
             {
                 Vector3 tailwheelPosition2 = this.tailwheel.transform.localPosition;
                 tailwheelPosition2.y = 0;
@@ -563,7 +563,7 @@ public class mustang : MonoBehaviour
         }
         if (this.flapDown)
         {
-            if (this.flying)
+            if (this.flying && this.velAir > 0)
             {
                 // This is applied 2 m behind the center, so it also pitches the nose. It weakens
                 // with speed: at a velAir of 50 it is 2000.

@@ -420,7 +420,7 @@ public class spitfire : MonoBehaviour
 			rigidbody.AddRelativeTorque(Vector3.up * velAir * 2 * yawSens * controlRightX);
 			
 			// Steering falls off with speed. At velAir 3 the angle is 0.5 per unit of input.
-			tailwheel.steerAngle = 1.5f/velAir * -controlRightX;
+			if (velAir > 0) tailwheel.steerAngle = 1.5f/velAir * -controlRightX;
 			
 			// A centred stick gives 100, and a stick Y of -100 gives 0.
 			throttleLag = 100 + controlRightY;
@@ -433,7 +433,7 @@ public class spitfire : MonoBehaviour
 			rigidbody.AddRelativeForce(Vector3.up * velAir * 1 * pitchSens * -controlRightY);
 			rigidbody.AddRelativeTorque(Vector3.up * velAir * 2 * yawSens * controlLeftX);
 			
-			tailwheel.steerAngle = 1.5f/velAir * -controlLeftX;
+			if (velAir > 0) tailwheel.steerAngle = 1.5f/velAir * -controlLeftX;
 			
 			throttleLag = 100 + controlLeftY;
 		}

@@ -28,7 +28,61 @@ public class AircraftTests
 		Assert.Equal(aileron, euler ? aileronR.localEulerAngles.x : aileronR.localRotation.x, 3);
 		Assert.Equal(torque, plane.rigidbody.torque.magnitude, 1);
 		Assert.Equal(enginePitch, Play.Field<AudioSource>(plane, "audio1").pitch, 4);
+		if (type.GetField("audio2") != null)
+			Assert.Equal(enginePitch, Play.Field<AudioSource>(plane, "audio2").pitch, 4);
 		Play.AssertEscapeLoadsMenu(s);
+	}
+
+	// At rest in the air, flaps down: the steering and the flap lift that divide by the airspeed
+	// leave nothing infinite or NaN.
+	[Theory]
+	[InlineData(typeof(Albatros), 1)]
+	[InlineData(typeof(Albatros), 2)]
+	[InlineData(typeof(camel), 1)]
+	[InlineData(typeof(camel), 2)]
+	[InlineData(typeof(spitfire), 1)]
+	[InlineData(typeof(spitfire), 2)]
+	[InlineData(typeof(AirplaneController), 1)]
+	[InlineData(typeof(AirplaneController), 2)]
+	[InlineData(typeof(mustang), 1)]
+	[InlineData(typeof(mustang), 2)]
+	[InlineData(typeof(falcon_old), 2)]
+	[InlineData(typeof(falcon_old2), 2)]
+	[InlineData(typeof(falcon), 2)]
+	[InlineData(typeof(JetFlightController), 2)]
+	[InlineData(typeof(JetFlightController2), 2)]
+	public void AtRestNothingTurnsInfinite (Type type, int mode)
+	{
+		var s = Play.Prefs(mode);
+		var plane = s.Add(type);
+		s.Add<DragControlLeft>();
+		s.Add<DragControlRight>();
+		s.Add<FlapSwitch>();
+		s.Add<input_keys>();
+		s.Frame(false, false, "OnCollisionExit");
+		s.Frame();
+		Assert.True(float.IsFinite(plane.rigidbody.force.y));
+		foreach (var field in type.GetFields())
+		{
+			if (field.GetValue(plane) is WheelCollider wheel)
+				Assert.True(float.IsFinite(wheel.steerAngle), field.Name);
+			if (field.GetValue(plane) is GameObject part)
+				Assert.True(float.IsFinite(part.transform.localRotation.y), field.Name);
+		}
+	}
+
+	// Mode 1 on the take-off roll: the throttle stick below full leaves the tail wheel moving.
+	[Theory]
+	[InlineData(typeof(Albatros))]
+	[InlineData(typeof(AirplaneController))]
+	[InlineData(typeof(mustang))]
+	public void OnlyThePitchStickResetsTheTailWheel (Type type)
+	{
+		var s = Play.Prefs(1);
+		var plane = Play.Fly(s, type, () => DragControlRight.controlRightY = input_keys.keyRightY = -50);
+		type.GetField("throttle").SetValue(plane, 90f);
+		s.Frame();
+		Assert.NotEqual(0, Play.Field<WheelCollider>(plane, "tailwheel").transform.localPosition.y);
 	}
 
 	[Fact]
@@ -61,6 +115,14 @@ public class AircraftTests
 		Assert.Equal(25000, plane.rigidbody.torque.magnitude, 1);
 		Assert.Equal(7, plane.audio1.pitch, 5);
 		Play.AssertEscapeLoadsMenu(s);
+
+		// Mode 1 flies with the flaps up too.
+		s = Play.Prefs(1);
+		plane = (harrier_old)Play.FlyByKeys(s, typeof(harrier_old));
+		Play.Key(s, KeyCode.F);
+		Input.heldKeys.Add(KeyCode.RightArrow);
+		Play.Frames(s, 2);
+		Assert.NotEqual(0, plane.rigidbody.torque.magnitude);
 	}
 
 	[Fact]
@@ -71,6 +133,19 @@ public class AircraftTests
 		Assert.Equal(1.25f, plane.throttle);
 		Assert.Equal(8000, plane.rigidbody.torque.magnitude, 1);
 		Assert.Equal(2000 * 100 - 200000 + 50 * 100, plane.rigidbody.force.y, 1);
+
+		// Gliding, flaps up and throttle closed, 40 degrees nose down.
+		FlapSwitch.flapDown = false;
+		DragControlLeft.controlLeftY = -100;
+		plane.flying = true;
+		plane.transform.eulerAngles = new Vector3(40, 0, 0);
+		s.Frame();
+		Assert.Equal(20 - 10, plane.glideforce, 3);
+
+		// Mode 1 hovers on the right stick's throttle.
+		s = Play.Prefs(1);
+		plane = (harrier_test)Play.Fly(s, typeof(harrier_test), () => DragControlRight.controlRightY = 50);
+		Assert.Equal(150, plane.throttleLag);
 	}
 
 	[Theory]

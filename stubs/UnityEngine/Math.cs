@@ -193,6 +193,7 @@ namespace UnityEngine
 		public static float Sin (float f) { return (float)Math.Sin(f); }
 		public static float Cos (float f) { return (float)Math.Cos(f); }
 		public static float Atan2 (float y, float x) { return (float)Math.Atan2(y, x); }
+		public static float Sqrt (float f) { return (float)Math.Sqrt(f); }
 	}
 
 	// camel.cs names the type; nothing calls it.

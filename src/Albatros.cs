@@ -21,7 +21,7 @@ public class Albatros : MonoBehaviour
   public Albatros () {
     this.audioTime = 1;
   }
-  public new virtual void  Start (){
+  public virtual void Start (){
     audio1.volume = 0;
     audioIdle1.volume = 0;
     // Stored sensitivities run 0 to 100 (the menu buttons clamp them) and map to 0 to 2, so 50
@@ -41,7 +41,7 @@ public class Albatros : MonoBehaviour
     Time.timeScale = (PlayerPrefs.GetInt("PhysicsSpeed") / 80.0f );
     modeNumber = PlayerPrefs.GetInt("ModeNumber");
   }
-  public new virtual void  Update (){
+  public virtual void Update (){
     // Time scale is reapplied every frame so unpausing restores the stored speed. A scale of 0
     // also stops FixedUpdate.
     paused = ButtonPause.paused;
@@ -67,7 +67,7 @@ public class Albatros : MonoBehaviour
     }
     if (Input.GetKeyDown(KeyCode.Escape)) Application.LoadLevel(0);
   }
-  public new virtual void  FixedUpdate (){
+  public virtual void FixedUpdate (){
     bool trueVariable = true;
     velAir = rigidbody.velocity.magnitude;
     pitch = transform.eulerAngles.x;
@@ -243,16 +243,16 @@ public class Albatros : MonoBehaviour
   /// Any contact counts as grounded. Stay clears flying again each step, so leaving one contact
   /// while touching another only sets it briefly.
   /// </summary>
-  public new virtual void  OnCollisionEnter (){
+  public virtual void OnCollisionEnter (){
     flying = false;
   }
-  public new virtual void  OnCollisionStay (){
+  public virtual void OnCollisionStay (){
     flying = false;
   }
-  public new virtual void  OnCollisionExit (){
+  public virtual void OnCollisionExit (){
     flying = true;
   }
-  public new virtual void  Main (){
+  public virtual void Main (){
   }
   public WheelCollider tailwheel;
   public GameObject prop;

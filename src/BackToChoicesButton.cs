@@ -8,16 +8,16 @@ public class BackToChoicesButton : MonoBehaviour
 {
   public BackToChoicesButton () {
   }
-  public new virtual void  OnMouseEnter (){
+  public virtual void OnMouseEnter (){
   }
-  public new virtual void  OnMouseDown (){
+  public virtual void OnMouseDown (){
     mouseOver = true;
     Application.LoadLevel(5);
   }
-  public new virtual void  OnMouseUp (){
+  public virtual void OnMouseUp (){
     mouseOver = false;
   }
-  public new virtual void  Start (){
+  public virtual void Start (){
     {
       // z sets this element's draw order among GUI textures.
       int _temp3 = 2;
@@ -30,7 +30,7 @@ public class BackToChoicesButton : MonoBehaviour
     // centre-anchored inset.
     guiTexture.pixelInset = new Rect(((Screen.width) / 2) - buttonWidth * 1.2f, (-(Screen.height) / 2) + buttonHeight * 0.3f, buttonWidth, buttonHeight);
   }
-  public new virtual void  Update (){
+  public virtual void Update (){
     // Size is recomputed every frame as a ninth of the screen, so it follows resolution changes.
     buttonWidth = (Screen.width) / 9;
     buttonHeight = (Screen.height) / 9;
@@ -42,7 +42,7 @@ public class BackToChoicesButton : MonoBehaviour
       guiTexture.pixelInset = new Rect(((Screen.width) / 2) - buttonWidth * 1.2f, (-(Screen.height) / 2) + buttonHeight * 0.3f, buttonWidth, buttonHeight);
     };
   }
-  public new virtual void  Main (){
+  public virtual void Main (){
   }
   public Texture2D normalTex;
   public Texture2D hoverTex;

@@ -8,16 +8,16 @@ public class ButtonClose : MonoBehaviour
 {
   public ButtonClose () {
   }
-  public new virtual void  OnMouseDown (){
+  public virtual void OnMouseDown (){
     Application.LoadLevel(0);
   }
-  public new virtual void  Start (){
+  public virtual void Start (){
     buttonWidth = (Screen.width) / 16;
     buttonHeight = (Screen.height) / 16;
     // Square, sized by width, sitting 3.6 widths above the bottom-left corner.
     guiTexture.pixelInset = new Rect(-(Screen.width) / 2, (-(Screen.height) / 2) + buttonWidth * 3.6f, buttonWidth, buttonWidth);
   }
-  public new virtual void  Main (){
+  public virtual void Main (){
   }
   public float buttonWidth;
   public float buttonHeight;

@@ -8,11 +8,11 @@ public class ButtonLight1 : MonoBehaviour
 {
   public ButtonLight1 () {
   }
-  public new virtual void  OnMouseDown (){
+  public virtual void OnMouseDown (){
     PlayerPrefs.SetInt("LightNumber", 1);
   }
-  public new virtual void  OnMouseUp (){
+  public virtual void OnMouseUp (){
   }
-  public new virtual void  Main (){
+  public virtual void Main (){
   }
 }

@@ -8,11 +8,11 @@ public class ButtonLight2 : MonoBehaviour
 {
   public ButtonLight2 () {
   }
-  public new virtual void  OnMouseDown (){
+  public virtual void OnMouseDown (){
     PlayerPrefs.SetInt("LightNumber", 2);
   }
-  public new virtual void  OnMouseUp (){
+  public virtual void OnMouseUp (){
   }
-  public new virtual void  Main (){
+  public virtual void Main (){
   }
 }

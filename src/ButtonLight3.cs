@@ -8,11 +8,11 @@ public class ButtonLight3 : MonoBehaviour
 {
   public ButtonLight3 () {
   }
-  public new virtual void  OnMouseDown (){
+  public virtual void OnMouseDown (){
     PlayerPrefs.SetInt("LightNumber", 3);
   }
-  public new virtual void  OnMouseUp (){
+  public virtual void OnMouseUp (){
   }
-  public new virtual void  Main (){
+  public virtual void Main (){
   }
 }

@@ -8,11 +8,11 @@ public class ButtonMode2 : MonoBehaviour
 {
   public ButtonMode2 () {
   }
-  public new virtual void  OnMouseDown (){
+  public virtual void OnMouseDown (){
     PlayerPrefs.SetInt("ModeNumber", 2);
   }
-  public new virtual void  OnMouseUp (){
+  public virtual void OnMouseUp (){
   }
-  public new virtual void  Main (){
+  public virtual void Main (){
   }
 }

@@ -12,17 +12,17 @@ public class ButtonPause : MonoBehaviour
     ButtonPause.paused = false;
   }
   
-  public new virtual void  OnMouseDown (){
+  public virtual void OnMouseDown (){
     if (paused == false) paused = true; else paused = false;
   }
-  public new virtual void  Start (){
+  public virtual void Start (){
     buttonWidth = (Screen.width) / 16;
     buttonHeight = (Screen.height) / 16;
     // Cleared on every scene start so a pause is not carried into a reloaded scene.
     paused = false;
     guiTexture.pixelInset = new Rect(-(Screen.width) / 2, (-(Screen.height) / 2) + buttonWidth * 1.2f, buttonWidth, buttonWidth);
   }
-  public new virtual void  Main (){
+  public virtual void Main (){
   }
   public float buttonWidth;
   public float buttonHeight;

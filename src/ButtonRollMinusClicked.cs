@@ -9,7 +9,7 @@ public class ButtonRollMinusClicked : MonoBehaviour
   /// A press lowers Roll by one, stopping at 0. While held, it repeats after 0.5 s on each frame
   /// Timer.iterate is set.
   /// </summary>
-  public new virtual void  OnMouseDown (){
+  public virtual void OnMouseDown (){
     roll = PlayerPrefs.GetInt("Roll");
     if (roll > 0 && buttonDown == false) {
       roll--;
@@ -18,10 +18,10 @@ public class ButtonRollMinusClicked : MonoBehaviour
     buttonDown = true;
     startTime = Time.time;
   }
-  public new virtual void  OnMouseUp (){
+  public virtual void OnMouseUp (){
     buttonDown = false;
   }
-  public new virtual void  Update (){
+  public virtual void Update (){
     bool trueVariable = true;
     // Repeats use the cached roll rather than re-reading PlayerPrefs.
     iterate = Timer.iterate;
@@ -30,7 +30,7 @@ public class ButtonRollMinusClicked : MonoBehaviour
       PlayerPrefs.SetInt("Roll", roll);
     };
   }
-  public new virtual void  Main (){
+  public virtual void Main (){
   }
   public int roll;
   public bool buttonDown;

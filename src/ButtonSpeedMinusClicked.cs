@@ -9,7 +9,7 @@ public class ButtonSpeedMinusClicked : MonoBehaviour
   /// A press lowers PhysicsSpeed by one, stopping at 0, which is a time scale of 0. While held, it
   /// repeats after 0.5 s on each frame Timer.iterate is set.
   /// </summary>
-  public new virtual void  OnMouseDown (){
+  public virtual void OnMouseDown (){
     physicsSpeed = PlayerPrefs.GetInt("PhysicsSpeed");
     if (physicsSpeed > 0 && buttonDown == false) {
       physicsSpeed--;
@@ -18,10 +18,10 @@ public class ButtonSpeedMinusClicked : MonoBehaviour
     buttonDown = true;
     startTime = Time.time;
   }
-  public new virtual void  OnMouseUp (){
+  public virtual void OnMouseUp (){
     buttonDown = false;
   }
-  public new virtual void  Update (){
+  public virtual void Update (){
     bool trueVariable = true;
     // Repeats use the cached value rather than re-reading PlayerPrefs.
     iterate = Timer.iterate;
@@ -30,7 +30,7 @@ public class ButtonSpeedMinusClicked : MonoBehaviour
       PlayerPrefs.SetInt("PhysicsSpeed", physicsSpeed);
     };
   }
-  public new virtual void  Main (){
+  public virtual void Main (){
   }
   public int physicsSpeed;
   public bool buttonDown;

@@ -9,7 +9,7 @@ public class ButtonYawPlusClicked : MonoBehaviour
   /// A press raises Yaw by one, stopping at 100. While held, it repeats after 0.5 s on each frame
   /// Timer.iterate is set.
   /// </summary>
-  public new virtual void  OnMouseDown (){
+  public virtual void OnMouseDown (){
     yaw = PlayerPrefs.GetInt("Yaw");
     if (yaw < 100 && buttonDown == false) {
       yaw++;
@@ -18,10 +18,10 @@ public class ButtonYawPlusClicked : MonoBehaviour
     buttonDown = true;
     startTime = Time.time;
   }
-  public new virtual void  OnMouseUp (){
+  public virtual void OnMouseUp (){
     buttonDown = false;
   }
-  public new virtual void  Update (){
+  public virtual void Update (){
     bool trueVariable = true;
     // Repeats use the cached yaw rather than re-reading PlayerPrefs.
     iterate = Timer.iterate;
@@ -30,7 +30,7 @@ public class ButtonYawPlusClicked : MonoBehaviour
       PlayerPrefs.SetInt("Yaw", yaw);
     };
   }
-  public new virtual void  Main (){
+  public virtual void Main (){
   }
   public int yaw;
   public bool buttonDown;

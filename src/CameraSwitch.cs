@@ -14,13 +14,13 @@ public class CameraSwitch : MonoBehaviour
   public CameraSwitch () {
     this.cameraNumber = 1;
   }
-  public new virtual void  Start (){
+  public virtual void Start (){
     cameraFollow.enabled = true;
     cameraChase.enabled = false;
     // The hit area is a third of the screen in each direction, offset by a sixth.
     guiTexture.pixelInset = new Rect((Screen.width) / 6, Screen.height / 6, (Screen.width) / 3, Screen.height / 3);
   }
-  public new virtual void  Update (){
+  public virtual void Update (){
     // Reads touches directly, and only the Began phase toggles. A held finger switches once, and
     // two new touches in one frame switch twice.
     if(Input.touches.Length>0){
@@ -40,6 +40,6 @@ public class CameraSwitch : MonoBehaviour
       };
     };
   }
-  public new virtual void  Main (){
+  public virtual void Main (){
   }
 }

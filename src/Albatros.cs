@@ -68,7 +68,6 @@ public class Albatros : MonoBehaviour
     if (Input.GetKeyDown(KeyCode.Escape)) Application.LoadLevel(0);
   }
   public virtual void FixedUpdate (){
-    bool trueVariable = true;
     velAir = rigidbody.velocity.magnitude;
     pitch = transform.eulerAngles.x;
     // Folds the 0 to 360 euler x into a signed pitch. For example, 30 becomes -30 and 330 becomes
@@ -137,8 +136,8 @@ public class Albatros : MonoBehaviour
     // playing.
     audioTime += Time.deltaTime;
     if (audioTime >= 2.5f) {
-      if (audio1.isPlaying == trueVariable) audio2.Play(); else audio1.Play();
-      if (audioIdle1.isPlaying == trueVariable) audioIdle2.Play(); else audioIdle1.Play();
+      if (audio1.isPlaying) audio2.Play(); else audio1.Play();
+      if (audioIdle1.isPlaying) audioIdle2.Play(); else audioIdle1.Play();
       audioTime = 0;
     }
     // Sound follows the target throttleLag, not the smoothed throttle, so it reacts at once. At

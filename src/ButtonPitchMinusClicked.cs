@@ -22,10 +22,9 @@ public class ButtonPitchMinusClicked : MonoBehaviour
     buttonDown = false;
   }
   public virtual void Update (){
-    bool trueVariable = true;
     // Repeats use the cached pitch rather than re-reading PlayerPrefs.
     iterate = Timer.iterate;
-    if (buttonDown == trueVariable && iterate == trueVariable && Time.time > startTime + 0.5f && pitch > 0) {
+    if (buttonDown && iterate && Time.time > startTime + 0.5f && pitch > 0) {
       pitch--;
       PlayerPrefs.SetInt("Pitch", pitch);
     };

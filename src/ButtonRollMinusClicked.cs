@@ -22,10 +22,9 @@ public class ButtonRollMinusClicked : MonoBehaviour
     buttonDown = false;
   }
   public virtual void Update (){
-    bool trueVariable = true;
     // Repeats use the cached roll rather than re-reading PlayerPrefs.
     iterate = Timer.iterate;
-    if (buttonDown == trueVariable && iterate == trueVariable && Time.time > startTime + 0.5f && roll > 0) {
+    if (buttonDown && iterate && Time.time > startTime + 0.5f && roll > 0) {
       roll--;
       PlayerPrefs.SetInt("Roll", roll);
     };

@@ -22,10 +22,9 @@ public class ButtonSpeedMinusClicked : MonoBehaviour
     buttonDown = false;
   }
   public virtual void Update (){
-    bool trueVariable = true;
     // Repeats use the cached value rather than re-reading PlayerPrefs.
     iterate = Timer.iterate;
-    if (buttonDown == trueVariable && iterate == trueVariable && Time.time > startTime + 0.5f && physicsSpeed > 0) {
+    if (buttonDown && iterate && Time.time > startTime + 0.5f && physicsSpeed > 0) {
       physicsSpeed--;
       PlayerPrefs.SetInt("PhysicsSpeed", physicsSpeed);
     };

@@ -22,10 +22,9 @@ public class ButtonSpeedPlusClicked : MonoBehaviour
     buttonDown = false;
   }
   public virtual void Update (){
-    bool trueVariable = true;
     // Repeats use the cached value rather than re-reading PlayerPrefs.
     iterate = Timer.iterate;
-    if (buttonDown == trueVariable && iterate == trueVariable && Time.time > startTime + 0.5f && physicsSpeed < 100) {
+    if (buttonDown && iterate && Time.time > startTime + 0.5f && physicsSpeed < 100) {
       physicsSpeed++;
       PlayerPrefs.SetInt("PhysicsSpeed", physicsSpeed);
     };

@@ -22,10 +22,9 @@ public class ButtonYawPlusClicked : MonoBehaviour
     buttonDown = false;
   }
   public virtual void Update (){
-    bool trueVariable = true;
     // Repeats use the cached yaw rather than re-reading PlayerPrefs.
     iterate = Timer.iterate;
-    if (buttonDown == trueVariable && iterate == trueVariable && Time.time > startTime + 0.5f && yaw < 100) {
+    if (buttonDown && iterate && Time.time > startTime + 0.5f && yaw < 100) {
       yaw++;
       PlayerPrefs.SetInt("Yaw", yaw);
     };

@@ -123,7 +123,6 @@ public class camel : MonoBehaviour
 
 	public virtual void FixedUpdate ()
 	{
-		var fq = true;
 		velAir = rigidbody.velocity.magnitude;
 		// Euler x lies in 0..360, so this folds it to a signed pitch where positive means x above
 		// 180, e.g. 345 gives 15 and 10 gives -10.
@@ -174,7 +173,7 @@ public class camel : MonoBehaviour
 		// Every 2.5 seconds the free source of each pair is started, so the loops overlap.
 		if (!(audioTime < 2.5F))
 		{
-	    	if (audio1.isPlaying == fq)
+	    	if (audio1.isPlaying)
 	    	{
 				audio2.Play();
 	    	}
@@ -182,7 +181,7 @@ public class camel : MonoBehaviour
 	        {
 	        	audio1.Play();
 	        }
-	    	if (audioIdle1.isPlaying == fq)
+	    	if (audioIdle1.isPlaying)
 	    	{
 				audioIdle2.Play();
 	    	}

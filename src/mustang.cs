@@ -402,7 +402,6 @@ public class mustang : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        bool on = true;
         this.velAir = this.rigidbody.velocity.magnitude;
         // Converts the 0 to 360 Euler value into a signed pitch for the glide calculation.
         this.pitch = this.transform.eulerAngles.x;
@@ -479,7 +478,7 @@ public class mustang : MonoBehaviour
         this.audioTime = this.audioTime + Time.deltaTime;
         if (this.audioTime >= 2.5F)
         {
-            if (this.audio1.isPlaying == on)
+            if (this.audio1.isPlaying)
             {
                 this.audio2.Play();
             }
@@ -487,7 +486,7 @@ public class mustang : MonoBehaviour
             {
                 this.audio1.Play();
             }
-            if (this.audioIdle1.isPlaying == on)
+            if (this.audioIdle1.isPlaying)
             {
                 this.audioIdle2.Play();
             }

@@ -30,10 +30,9 @@ public class Albatros : MonoBehaviour
     pitchSens = (PlayerPrefs.GetInt("Pitch") / 50.0f );
     yawSens = (PlayerPrefs.GetInt("Yaw") / 50.0f );
     // 345 about x is the same as -15 degrees.
-    int startangle = 345;
-    Vector3 _temp7 = transform.eulerAngles;
-    _temp7.x = startangle;
-    transform.eulerAngles = _temp7;
+    Vector3 angles = transform.eulerAngles;
+    angles.x = 345;
+    transform.eulerAngles = angles;
     startTime = Time.time;
     throttle = 0;
     throttleLag = 0;
@@ -99,38 +98,26 @@ public class Albatros : MonoBehaviour
     throttleDiff = throttleLag - throttle;
     throttle += throttleDiff / 80.0f ;
     power = throttle * 0.22f ;
-    {
-      // The propeller turns 40 + throttle * 3333 degrees per step.
-      float _temp8 = prop.transform.localEulerAngles.y - (40 + throttle * 3333);
-      Vector3 _temp9 = prop.transform.localEulerAngles;
-      _temp9.y = _temp8;
-      prop.transform.localEulerAngles = _temp9;
-    }
+    // The propeller turns 40 + throttle * 3333 degrees per step.
+    Vector3 propAngles = prop.transform.localEulerAngles;
+    propAngles.y = prop.transform.localEulerAngles.y - (40 + throttle * 3333);
+    prop.transform.localEulerAngles = propAngles;
     // Solid-propeller alpha fades as throttle rises. It reaches 0 at throttle 40 and is then held
     // at 0.035 below.
     prop.renderer.material.color = new Color(0, 0, 0, (40 - throttle) * 0.1f);
-    {
-      // Blur alpha is throttle / 170, capped at 0.35, which is reached at throttle 59.5.
-      float _temp10 = throttle / 170;
-      Color _temp11 = propblur.renderer.material.color;
-      _temp11.a = _temp10;
-      propblur.renderer.material.color = _temp11;
-    };
+    // Blur alpha is throttle / 170, capped at 0.35, which is reached at throttle 59.5.
+    Color color = propblur.renderer.material.color;
+    color.a = throttle / 170;
+    propblur.renderer.material.color = color;
     if (propblur.renderer.material.color.a > 0.35f) {
-      {
-        float _temp12 = 0.35f;
-        Color _temp13 = propblur.renderer.material.color;
-        _temp13.a = _temp12;
-        propblur.renderer.material.color = _temp13;
-      };
+      color = propblur.renderer.material.color;
+      color.a = 0.35f;
+      propblur.renderer.material.color = color;
     }
     if (prop.renderer.material.color.a < 0.035f) {
-      {
-        float _temp14 = 0.035f;
-        Color _temp15 = prop.renderer.material.color;
-        _temp15.a = _temp14;
-        prop.renderer.material.color = _temp15;
-      };
+      color = prop.renderer.material.color;
+      color.a = 0.035f;
+      prop.renderer.material.color = color;
     }
     // Every 2.5 s the engine and idle clips restart on whichever source of each pair is not
     // playing.
@@ -153,40 +140,32 @@ public class Albatros : MonoBehaviour
     if (modeNumber == 1) {
       // Ailerons take opposite values from the roll stick. The elevator follows the pitch stick
       // and the rudder follows the yaw stick.
-      float x = 0.003f * controlLeftX;
-      Quaternion _temp16 = aileronR.transform.localRotation;
-      _temp16.x = x;
-      aileronR.transform.localRotation = _temp16;
-      float _temp17 = 0.003f * -controlLeftX;
-      Quaternion _temp18 = aileronL.transform.localRotation;
-      _temp18.x = _temp17;
-      aileronL.transform.localRotation = _temp18;
-      float _temp19 = 0.0025f * -controlLeftY;
-      Quaternion _temp20 = elevators.transform.localRotation;
-      _temp20.x = _temp19;
-      elevators.transform.localRotation = _temp20;
-      float _temp21 = 0.0025f * controlRightX;
-      Quaternion _temp22 = rudder.transform.localRotation;
-      _temp22.z = _temp21;
-      rudder.transform.localRotation = _temp22;
+      Quaternion rotation = aileronR.transform.localRotation;
+      rotation.x = 0.003f * controlLeftX;
+      aileronR.transform.localRotation = rotation;
+      rotation = aileronL.transform.localRotation;
+      rotation.x = 0.003f * -controlLeftX;
+      aileronL.transform.localRotation = rotation;
+      rotation = elevators.transform.localRotation;
+      rotation.x = 0.0025f * -controlLeftY;
+      elevators.transform.localRotation = rotation;
+      rotation = rudder.transform.localRotation;
+      rotation.z = 0.0025f * controlRightX;
+      rudder.transform.localRotation = rotation;
     }
     if (modeNumber == 2) {
-      float x2 = 0.003f * controlRightX;
-      Quaternion _temp23 = aileronR.transform.localRotation;
-      _temp23.x = x2;
-      aileronR.transform.localRotation = _temp23;
-      float _temp24 = 0.003f * -controlRightX;
-      Quaternion _temp25 = aileronL.transform.localRotation;
-      _temp25.x = _temp24;
-      aileronL.transform.localRotation = _temp25;
-      float _temp26 = 0.0025f * -controlRightY;
-      Quaternion _temp27 = elevators.transform.localRotation;
-      _temp27.x = _temp26;
-      elevators.transform.localRotation = _temp27;
-      float _temp28 = 0.0025f * controlLeftX;
-      Quaternion _temp29 = rudder.transform.localRotation;
-      _temp29.z = _temp28;
-      rudder.transform.localRotation = _temp29;
+      Quaternion rotation = aileronR.transform.localRotation;
+      rotation.x = 0.003f * controlRightX;
+      aileronR.transform.localRotation = rotation;
+      rotation = aileronL.transform.localRotation;
+      rotation.x = 0.003f * -controlRightX;
+      aileronL.transform.localRotation = rotation;
+      rotation = elevators.transform.localRotation;
+      rotation.x = 0.0025f * -controlRightY;
+      elevators.transform.localRotation = rotation;
+      rotation = rudder.transform.localRotation;
+      rotation.z = 0.0025f * controlLeftX;
+      rudder.transform.localRotation = rotation;
     }
     // Counts as right side up while the z angle is within 90 degrees of 0.
     if (transform.eulerAngles.z <= 90 || transform.eulerAngles.z >= 270) {
@@ -202,24 +181,21 @@ public class Albatros : MonoBehaviour
     // to 0.1.
     if (flying == false && velAir > 20 && throttle > 50) {
       if (tailwheel.transform.localPosition.y > -0.7f) {
-        float _temp30 = tailwheel.transform.localPosition.y + (tailwheel.transform.localPosition.y - 0.7f) * 0.005f;
-        Vector3 _temp31 = tailwheel.transform.localPosition;
-        _temp31.y = _temp30;
-        tailwheel.transform.localPosition = _temp31;
-      };
+        Vector3 position = tailwheel.transform.localPosition;
+        position.y = tailwheel.transform.localPosition.y + (tailwheel.transform.localPosition.y - 0.7f) * 0.005f;
+        tailwheel.transform.localPosition = position;
+      }
       if ((modeNumber == 2 && controlRightY < -1) || (modeNumber == 1 && controlLeftY < -1)) {
-        int _temp32 = 0;
-        Vector3 _temp33 = tailwheel.transform.localPosition;
-        _temp33.y = _temp32;
-        tailwheel.transform.localPosition = _temp33;
-      };
+        Vector3 position = tailwheel.transform.localPosition;
+        position.y = 0;
+        tailwheel.transform.localPosition = position;
+      }
     } else {
       if (tailwheel.transform.localPosition.y < 0.1f) {
-        float _temp34 = tailwheel.transform.localPosition.y + 0.01f;
-        Vector3 _temp35 = tailwheel.transform.localPosition;
-        _temp35.y = _temp34;
-        tailwheel.transform.localPosition = _temp35;
-      };
+        Vector3 position = tailwheel.transform.localPosition;
+        position.y = tailwheel.transform.localPosition.y + 0.01f;
+        tailwheel.transform.localPosition = position;
+      }
     }
     if (throttle < 10 && flying == true) {
       // Glide push grows only while pitch is below about -16.7, since -pitch * 0.6 must beat the

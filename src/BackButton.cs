@@ -18,13 +18,10 @@ public class BackButton : MonoBehaviour
     mouseOver = false;
   }
   public virtual void Start (){
-    {
-      // z sets this element's draw order among GUI textures.
-      int _temp1 = 2;
-      Vector3 _temp2 = guiTexture.transform.position;
-      _temp2.z = _temp1;
-      guiTexture.transform.position = _temp2;
-    };
+    // z sets this element's draw order among GUI textures.
+    Vector3 position = guiTexture.transform.position;
+    position.z = 2;
+    guiTexture.transform.position = position;
     guiTexture.texture = normalTex;
     // Places it 1.2 widths in from the right and 0.3 heights up from the bottom of a
     // centre-anchored inset.
@@ -40,7 +37,7 @@ public class BackButton : MonoBehaviour
     } else {
       guiTexture.texture = hoverTex;
       guiTexture.pixelInset = new Rect(((Screen.width) / 2) - buttonWidth * 1.2f, (-(Screen.height) / 2) + buttonHeight * 0.3f, buttonWidth, buttonHeight);
-    };
+    }
   }
   public virtual void Main (){
   }

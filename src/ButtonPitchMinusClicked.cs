@@ -14,7 +14,7 @@ public class ButtonPitchMinusClicked : MonoBehaviour
     if (pitch > 0 && buttonDown == false) {
       pitch--;
       PlayerPrefs.SetInt("Pitch", pitch);
-    };
+    }
     buttonDown = true;
     startTime = Time.time;
   }
@@ -27,7 +27,7 @@ public class ButtonPitchMinusClicked : MonoBehaviour
     if (buttonDown && iterate && Time.time > startTime + 0.5f && pitch > 0) {
       pitch--;
       PlayerPrefs.SetInt("Pitch", pitch);
-    };
+    }
   }
   public virtual void Main (){
   }

@@ -14,7 +14,7 @@ public class ButtonPitchPlusClicked : MonoBehaviour
     if (pitch < 100 && buttonDown == false) {
       pitch++;
       PlayerPrefs.SetInt("Pitch", pitch);
-    };
+    }
     buttonDown = true;
     startTime = Time.time;
   }
@@ -27,7 +27,7 @@ public class ButtonPitchPlusClicked : MonoBehaviour
     if (buttonDown && iterate && Time.time > startTime + 0.5f && pitch < 100) {
       pitch++;
       PlayerPrefs.SetInt("Pitch", pitch);
-    };
+    }
   }
   public virtual void Main (){
   }

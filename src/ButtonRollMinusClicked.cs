@@ -14,7 +14,7 @@ public class ButtonRollMinusClicked : MonoBehaviour
     if (roll > 0 && buttonDown == false) {
       roll--;
       PlayerPrefs.SetInt("Roll", roll);
-    };
+    }
     buttonDown = true;
     startTime = Time.time;
   }
@@ -27,7 +27,7 @@ public class ButtonRollMinusClicked : MonoBehaviour
     if (buttonDown && iterate && Time.time > startTime + 0.5f && roll > 0) {
       roll--;
       PlayerPrefs.SetInt("Roll", roll);
-    };
+    }
   }
   public virtual void Main (){
   }

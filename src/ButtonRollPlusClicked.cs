@@ -14,7 +14,7 @@ public class ButtonRollPlusClicked : MonoBehaviour
     if (roll < 100 && buttonDown == false) {
       roll++;
       PlayerPrefs.SetInt("Roll", roll);
-    };
+    }
     buttonDown = true;
     startTime = Time.time;
   }
@@ -27,7 +27,7 @@ public class ButtonRollPlusClicked : MonoBehaviour
     if (buttonDown && iterate && Time.time > startTime + 0.5f && roll < 100) {
       roll++;
       PlayerPrefs.SetInt("Roll", roll);
-    };
+    }
   }
   public virtual void Main (){
   }

@@ -14,7 +14,7 @@ public class ButtonSpeedMinusClicked : MonoBehaviour
     if (physicsSpeed > 0 && buttonDown == false) {
       physicsSpeed--;
       PlayerPrefs.SetInt("PhysicsSpeed", physicsSpeed);
-    };
+    }
     buttonDown = true;
     startTime = Time.time;
   }
@@ -27,7 +27,7 @@ public class ButtonSpeedMinusClicked : MonoBehaviour
     if (buttonDown && iterate && Time.time > startTime + 0.5f && physicsSpeed > 0) {
       physicsSpeed--;
       PlayerPrefs.SetInt("PhysicsSpeed", physicsSpeed);
-    };
+    }
   }
   public virtual void Main (){
   }

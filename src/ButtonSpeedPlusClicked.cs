@@ -14,7 +14,7 @@ public class ButtonSpeedPlusClicked : MonoBehaviour
     if (physicsSpeed < 100 && buttonDown == false) {
       physicsSpeed++;
       PlayerPrefs.SetInt("PhysicsSpeed", physicsSpeed);
-    };
+    }
     buttonDown = true;
     startTime = Time.time;
   }
@@ -27,7 +27,7 @@ public class ButtonSpeedPlusClicked : MonoBehaviour
     if (buttonDown && iterate && Time.time > startTime + 0.5f && physicsSpeed < 100) {
       physicsSpeed++;
       PlayerPrefs.SetInt("PhysicsSpeed", physicsSpeed);
-    };
+    }
   }
   public virtual void Main (){
   }

@@ -14,7 +14,7 @@ public class ButtonYawMinusClicked : MonoBehaviour
     if (yaw > 0 && buttonDown == false) {
       yaw--;
       PlayerPrefs.SetInt("Yaw", yaw);
-    };
+    }
     buttonDown = true;
     startTime = Time.time;
   }
@@ -27,7 +27,7 @@ public class ButtonYawMinusClicked : MonoBehaviour
     if (buttonDown && iterate && Time.time > startTime + 0.5f && yaw > 0) {
       yaw--;
       PlayerPrefs.SetInt("Yaw", yaw);
-    };
+    }
   }
   public virtual void Main (){
   }

@@ -14,7 +14,7 @@ public class ButtonYawPlusClicked : MonoBehaviour
     if (yaw < 100 && buttonDown == false) {
       yaw++;
       PlayerPrefs.SetInt("Yaw", yaw);
-    };
+    }
     buttonDown = true;
     startTime = Time.time;
   }
@@ -27,7 +27,7 @@ public class ButtonYawPlusClicked : MonoBehaviour
     if (buttonDown && iterate && Time.time > startTime + 0.5f && yaw < 100) {
       yaw++;
       PlayerPrefs.SetInt("Yaw", yaw);
-    };
+    }
   }
   public virtual void Main (){
   }

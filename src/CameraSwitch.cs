@@ -35,10 +35,10 @@ public class CameraSwitch : MonoBehaviour
               cameraFollow.enabled = true;
               cameraChase.enabled = false;
               cameraNumber = 1;
-            };
-          };
-      };
-    };
+            }
+          }
+      }
+    }
   }
   public virtual void Main (){
   }

@@ -23,22 +23,22 @@ public class Outline : MonoBehaviour
 		lightNumber = PlayerPrefs.GetInt("LightNumber");
 		// An unsaved key reads as 0 and is shown as choice 1. Values above 3 leave the inset
 		// unchanged.
-		if ((lightNumber == 0))
+		if (lightNumber == 0)
 		{
 			lightNumber = 1;
 		}
-		if ((lightNumber == 1))
+		if (lightNumber == 1)
 		{
 			// Insets for choices 1 to 3 sit 200 pixels apart.
-			GetComponent<GUITexture>().pixelInset = new Rect((float)-278, (float)-3, (float)156, (float)156);
+			GetComponent<GUITexture>().pixelInset = new Rect(-278, -3, 156, 156);
 		}
-		if ((lightNumber == 2))
+		if (lightNumber == 2)
 		{
-			GetComponent<GUITexture>().pixelInset = new Rect((float)-78, (float)-3, (float)156, (float)156);
+			GetComponent<GUITexture>().pixelInset = new Rect(-78, -3, 156, 156);
 		}
-		if ((lightNumber == 3))
+		if (lightNumber == 3)
 		{
-			GetComponent<GUITexture>().pixelInset = new Rect((float)122, (float)-3, (float)156, (float)156);
+			GetComponent<GUITexture>().pixelInset = new Rect(122, -3, 156, 156);
 		}
 	}
 }

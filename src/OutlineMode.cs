@@ -21,18 +21,18 @@ public class OutlineMode : MonoBehaviour
 	{
 		modeNumber = PlayerPrefs.GetInt("ModeNumber");
 		// An unsaved key reads as 0 and counts as mode 1.
-		if ((modeNumber == 0))
+		if (modeNumber == 0)
 		{
 			modeNumber = 1;
 		}
-		if ((modeNumber == 1))
+		if (modeNumber == 1)
 		{
 			// Insets for the two modes sit 211 pixels apart.
-			GetComponent<GUITexture>().pixelInset = new Rect((float)-178, (float)-3, (float)156, (float)156);
+			GetComponent<GUITexture>().pixelInset = new Rect(-178, -3, 156, 156);
 		}
-		if ((modeNumber == 2))
+		if (modeNumber == 2)
 		{
-			GetComponent<GUITexture>().pixelInset = new Rect((float)33, (float)-3, (float)156, (float)156);
+			GetComponent<GUITexture>().pixelInset = new Rect(33, -3, 156, 156);
 		}
 	}
 }

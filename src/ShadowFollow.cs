@@ -12,20 +12,13 @@ public class ShadowFollow : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		float num;
-		Vector3 vector;
-		float num2;
-		Vector3 vector2;
 		// Only x and z follow the caster, so the shadow keeps its own height.
-		num = shadowCaster.transform.position.x;
-		vector = transform.position;
-		num2 = (vector.x = num);
-		Vector3 vector3;
+		Vector3 position = transform.position;
+		position.x = shadowCaster.transform.position.x;
 		// The position is a struct copy and must be assigned back.
-		transform.position = vector3 = vector;
-		num = shadowCaster.transform.position.z;
-		vector = transform.position;
-		num2 = (vector.z = num);
-		transform.position = vector2 = vector;
+		transform.position = position;
+		position = transform.position;
+		position.z = shadowCaster.transform.position.z;
+		transform.position = position;
 	}
 }

@@ -33,13 +33,6 @@ public class SmoothFollowClose : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		float num2;
-		Vector3 vector;
-		Vector3 vector2;
-		double num3;
-		Vector3 vector3;
-		float num4;
-		Vector3 vector4;
 		// Does nothing until a target is set.
 		if (!target)
 		{
@@ -59,20 +52,15 @@ public class SmoothFollowClose : MonoBehaviour
 		angleV = Mathf.Atan2((float)diffY, Mathf.Sqrt((float)(diffX * diffX + diffZ * diffZ)));
 		distY = Mathf.Sin((float)angleV) * 30;
 		// Mathf works in float, so the doubles are narrowed on every use.
-		double num5 = target.position.x - distX;
-		vector = transform.position;
-		Vector3 vector5;
-		num2 = (vector.x = (float)num5);
-		transform.position = vector5 = vector;
-		double num7 = target.position.y - distY;
-		vector2 = transform.position;
-		num3 = (vector2.y = (float)num7);
-		transform.position = vector4 = vector2;
-		double num8 = target.position.z - distZ;
-		vector3 = transform.position;
-		Vector3 vector6;
-		num4 = (vector3.z = (float)num8);
-		transform.position = vector6 = vector3;
+		Vector3 position = transform.position;
+		position.x = (float)(target.position.x - distX);
+		transform.position = position;
+		position = transform.position;
+		position.y = (float)(target.position.y - distY);
+		transform.position = position;
+		position = transform.position;
+		position.z = (float)(target.position.z - distZ);
+		transform.position = position;
 		// Aim at the target only after all three axes have moved.
 		transform.LookAt(target);
 	}

@@ -26,12 +26,12 @@ public class Timer : MonoBehaviour
 		// executeTime starts at 0, so the first frame ticks. Each frame advances it by one period
 		// at most. If frames take longer than 0.2 s, it lags behind and ticks on consecutive
 		// frames until it catches up.
-		if ((Time.time > executeTime))
+		if (Time.time > executeTime)
 		{
 			// iterate is static and shared by every Timer. The last one to update decides its
 			// value.
 			iterate = true;
-			executeTime = (executeTime + period);
+			executeTime = executeTime + period;
 		}
 		else
 		{

@@ -63,14 +63,15 @@ public class camel : MonoBehaviour
 		pitchSens = PlayerPrefs.GetInt("Pitch") / 50F;
 		yawSens = PlayerPrefs.GetInt("Yaw") / 50F;
 		// Starts x at 345, which the pitch fold in FixedUpdate reads as 15.
-		var yaProxy = 345;var xtmp = transform.eulerAngles;xtmp.x = yaProxy;transform.eulerAngles = xtmp;
+		Vector3 angles = transform.eulerAngles;
+		angles.x = 345;
+		transform.eulerAngles = angles;
 		startTime = Time.time;
 		throttle = 0;
 		throttleLag = 0.0F;
 		// A stored speed of 80 gives normal time; sensitivities read 50 as 1.
 		Time.timeScale = PlayerPrefs.GetInt("PhysicsSpeed") / 80F;
 		modeNumber = PlayerPrefs.GetInt("ModeNumber");
-		return;
 	}
 
 	public virtual void Update ()
@@ -118,7 +119,6 @@ public class camel : MonoBehaviour
 		{
 			Application.LoadLevel(0);
 		}
-		return;
 	}
 
 	public virtual void FixedUpdate ()
@@ -127,7 +127,7 @@ public class camel : MonoBehaviour
 		// Euler x lies in 0..360, so this folds it to a signed pitch where positive means x above
 		// 180, e.g. 345 gives 15 and 10 gives -10.
 		pitch = transform.eulerAngles.x;
-		if (!(pitch <= 180))
+		if (pitch > 180)
 		{
 			pitch = 360 - pitch;
 		}
@@ -158,20 +158,28 @@ public class camel : MonoBehaviour
 		// from 0 the first step adds 1.25.
 		throttle += throttleDiff / 80F;
 		power = throttle * 0.22F;
-		var yaProxy1 = prop.transform.localEulerAngles.x - (40 + throttle * 3333);var xtmp1 = prop.transform.localEulerAngles;xtmp1.x = yaProxy1;prop.transform.localEulerAngles = xtmp1;
+		Vector3 angles = prop.transform.localEulerAngles;
+		angles.x = prop.transform.localEulerAngles.x - (40 + throttle * 3333);
+		prop.transform.localEulerAngles = angles;
 		prop.renderer.material.color = new Color(0, 0, 0, (40 - throttle) * 0.1F);
-		var yaProxy7 = throttle / 170;var xtmp7 = propblur.renderer.material.color;xtmp7.a = yaProxy7;propblur.renderer.material.color = xtmp7;
-		if (!(propblur.renderer.material.color.a <= 0.35F))
+		Color color = propblur.renderer.material.color;
+		color.a = throttle / 170;
+		propblur.renderer.material.color = color;
+		if (propblur.renderer.material.color.a > 0.35F)
 		{
-			var yaProxy2 = .35F;var xtmp2 = propblur.renderer.material.color;xtmp2.a = yaProxy2;propblur.renderer.material.color = xtmp2;
+			color = propblur.renderer.material.color;
+			color.a = .35F;
+			propblur.renderer.material.color = color;
 		}
-		if (!(prop.renderer.material.color.a >= 0.035F))
+		if (prop.renderer.material.color.a < 0.035F)
 		{
-			var yaProxy3 = .035F;var xtmp3 = prop.renderer.material.color;xtmp3.a = yaProxy3;prop.renderer.material.color = xtmp3;
+			color = prop.renderer.material.color;
+			color.a = .035F;
+			prop.renderer.material.color = color;
 		}
 		audioTime += Time.deltaTime;
 		// Every 2.5 seconds the free source of each pair is started, so the loops overlap.
-		if (!(audioTime < 2.5F))
+		if (audioTime >= 2.5F)
 		{
 	    	if (audio1.isPlaying)
 	    	{
@@ -204,20 +212,36 @@ public class camel : MonoBehaviour
 		if (modeNumber==1)
 		{
 			// Writes a raw quaternion component, so the small factors keep deflections slight.
-			var yaProxy8 = 0.003F * controlLeftX;var xtmp8 = aileronR.transform.localRotation;xtmp8.x = yaProxy8;aileronR.transform.localRotation = xtmp8;
-			var yaProxy9 = 0.003F * -controlLeftX;var xtmp9 = aileronL.transform.localRotation;xtmp9.x = yaProxy9;aileronL.transform.localRotation = xtmp9;
-			var yaProxy10 = 0.0025F * -controlLeftY;var xtmp10 = elevators.transform.localRotation;xtmp10.x = yaProxy10;elevators.transform.localRotation = xtmp10;
-			var yaProxy11 = -0.0025F * controlRightX;var xtmp11 = rudder.transform.localRotation;xtmp11.y = yaProxy11;rudder.transform.localRotation = xtmp11;
+			Quaternion rotation = aileronR.transform.localRotation;
+			rotation.x = 0.003F * controlLeftX;
+			aileronR.transform.localRotation = rotation;
+			rotation = aileronL.transform.localRotation;
+			rotation.x = 0.003F * -controlLeftX;
+			aileronL.transform.localRotation = rotation;
+			rotation = elevators.transform.localRotation;
+			rotation.x = 0.0025F * -controlLeftY;
+			elevators.transform.localRotation = rotation;
+			rotation = rudder.transform.localRotation;
+			rotation.y = -0.0025F * controlRightX;
+			rudder.transform.localRotation = rotation;
 		}
 		if (modeNumber==2)
 		{
-			var yaProxy12 = 0.003F * controlRightX;var xtmp12 = aileronR.transform.localRotation;xtmp12.x = yaProxy12;aileronR.transform.localRotation = xtmp12;
-			var yaProxy13 = 0.003F * -controlRightX;var xtmp13 = aileronL.transform.localRotation;xtmp13.x = yaProxy13;aileronL.transform.localRotation = xtmp13;
-			var yaProxy14 = 0.0025F * -controlRightY;var xtmp14 = elevators.transform.localRotation;xtmp14.x = yaProxy14;elevators.transform.localRotation = xtmp14;
-			var yaProxy15 = -0.0025F * controlLeftX;var xtmp15 = rudder.transform.localRotation;xtmp15.y = yaProxy15;rudder.transform.localRotation = xtmp15;
+			Quaternion rotation = aileronR.transform.localRotation;
+			rotation.x = 0.003F * controlRightX;
+			aileronR.transform.localRotation = rotation;
+			rotation = aileronL.transform.localRotation;
+			rotation.x = 0.003F * -controlRightX;
+			aileronL.transform.localRotation = rotation;
+			rotation = elevators.transform.localRotation;
+			rotation.x = 0.0025F * -controlRightY;
+			elevators.transform.localRotation = rotation;
+			rotation = rudder.transform.localRotation;
+			rotation.y = -0.0025F * controlLeftX;
+			rudder.transform.localRotation = rotation;
 		}
 		// Right side up means roll within 90 of level.
-		if ((transform.eulerAngles.z <= 90 || transform.eulerAngles.z >= 270))
+		if (transform.eulerAngles.z <= 90 || transform.eulerAngles.z >= 270)
 		{
 			rightsideUp = true;
 		}
@@ -227,9 +251,9 @@ public class camel : MonoBehaviour
 		}
 		// Falling faster than 40 downward with low throttle and x within 110 of 270 gets a fixed
 		// torque, signed by rightsideUp.
-		if ((!(rigidbody.velocity.y >= -40) && !(throttle >= 10)))
+		if (rigidbody.velocity.y < -40 && throttle < 10)
 		{
-			if (!(Mathf.Abs(transform.eulerAngles.x - 270) >= 110))
+			if (Mathf.Abs(transform.eulerAngles.x - 270) < 110)
 			{
 				if (rightsideUp)
 				{
@@ -243,43 +267,46 @@ public class camel : MonoBehaviour
 		}
 		// Tail wheel motion applies only on the ground above speed 20 and throttle 50; otherwise
 		// it rises 0.01 per step up to 0.1.
-		if ((flying == false && !(velAir <= 20) && !(throttle <= 50)))
+		if (flying == false && velAir > 20 && throttle > 50)
 		{
-			if ((modeNumber==1 && !(controlLeftY >= -1) || modeNumber==2 && controlRightY < -1))
+			if (modeNumber==1 && controlLeftY < -1 || modeNumber==2 && controlRightY < -1)
 			{
-				if (!(tailwheel.transform.localPosition.y >= -0.05F))
+				if (tailwheel.transform.localPosition.y < -0.05F)
 				{
-					var yaProxy4 = tailwheel.transform.localPosition.y + 0.02F;var xtmp4 = tailwheel.transform.localPosition;xtmp4.y = yaProxy4;tailwheel.transform.localPosition = xtmp4;
+					Vector3 position = tailwheel.transform.localPosition;
+					position.y = tailwheel.transform.localPosition.y + 0.02F;
+					tailwheel.transform.localPosition = position;
 				}
 			}
 			else
 			{
-				if (!(tailwheel.transform.localPosition.y <= -0.7F))
+				if (tailwheel.transform.localPosition.y > -0.7F)
 				{
 					// Moves the wheel by 0.5% of its gap from 0.7, e.g. from 0 it moves to
 					// -0.0035.
-					var yaProxy5 = tailwheel.transform.localPosition.y + (tailwheel.transform.localPosition.y - 0.7F) * 0.005F;var xtmp5 = tailwheel.transform.localPosition;xtmp5.y = yaProxy5;tailwheel.transform.localPosition = xtmp5;
+					Vector3 position = tailwheel.transform.localPosition;
+					position.y = tailwheel.transform.localPosition.y + (tailwheel.transform.localPosition.y - 0.7F) * 0.005F;
+					tailwheel.transform.localPosition = position;
 				}
 			}
 		}
 		else
 		{
-			if (!(tailwheel.transform.localPosition.y >= 0.1F))
+			if (tailwheel.transform.localPosition.y < 0.1F)
 			{
-				var yaProxy6 = tailwheel.transform.localPosition.y + 0.01F;var xtmp6 = tailwheel.transform.localPosition;xtmp6.y = yaProxy6;tailwheel.transform.localPosition = xtmp6;
+				Vector3 position = tailwheel.transform.localPosition;
+				position.y = tailwheel.transform.localPosition.y + 0.01F;
+				tailwheel.transform.localPosition = position;
 			}
 		}
 		// Gliding runs only while airborne with throttle under 10.
-		if ((throttle >= 10 || flying == false))
-		{
-		}
-		else
+		if (throttle < 10 && flying)
 	    {
 		    // glideforce carries over between steps: nose down at pitch -30 adds 18 - 10 = 8 per
 		    // step, and it never drops below 0.
 		    glideforce += (0 - pitch) * 0.6F;
 			glideforce += -10;
-			if (!(glideforce >= 0))
+			if (glideforce < 0)
 			{
 			    glideforce = 0;
 			}
@@ -289,33 +316,26 @@ public class camel : MonoBehaviour
 		rigidbody.AddForce(Vector3.down * 200000);
 		rigidbody.AddRelativeForce(0, velAir * 200, 0);
 		// No thrust for the first 2 seconds after Start or while throttle is at 2 or below.
-		if ((Time.time - startTime <= 2 || throttle <= 2))
-		{
-		}
-		else
+		if (Time.time - startTime > 2 && throttle > 2)
 	    {
 			rigidbody.AddRelativeForce(Vector3.forward * power * 16000);
 	    }
-		return;
 	}
 
 	public virtual void OnCollisionEnter ()
 	{
 		flying = false;
-		return;
 	}
 
 	public virtual void OnCollisionStay ()
 	{
 		flying = false;
-		return;
 	}
 
 	public virtual void OnCollisionExit ()
 	{
 		// Any contact ending sets flying, even if another contact remains until its next Stay.
 		flying = true;
-		return;
 	}
 
 	public virtual void Main ()

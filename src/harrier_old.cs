@@ -149,29 +149,25 @@ public virtual void  Update (){
 	if(modeNumber == 1){
 
 	//Aileron Rolls
-	float alroll = 0.3f * controlLeftX;
 	Vector3 aileronRAngles = aileronR.transform.localEulerAngles;
 	// Degrees: a stick value of 50 gives 15 degrees, and the left aileron mirrors it.
-	aileronRAngles.x = alroll;
+	aileronRAngles.x = 0.3f * controlLeftX;
 	aileronR.transform.localEulerAngles = aileronRAngles;
 
- 	float alroll2 = -0.3f * controlLeftX;
 	Vector3 aileronLAngles = aileronL.transform.localEulerAngles;
-	aileronLAngles.x = alroll2;
+	aileronLAngles.x = -0.3f * controlLeftX;
 	aileronL.transform.localEulerAngles = aileronLAngles;
 
     //Elevator Pitch
-    float elevpitch = -0.0015f * controlLeftY;
     Quaternion elevatorRotation = elevator.transform.localRotation;
     // This writes a raw quaternion component, not an angle, so the factor is tiny: a stick value
     // of 100 gives -0.15.
-    elevatorRotation.x = elevpitch;
+    elevatorRotation.x = -0.0015f * controlLeftY;
     elevator.transform.localRotation = elevatorRotation;
 
     //Rudder Yaw
-    float ruddyaw = -0.002f * controlRightX;
     Quaternion rudderRotation = rudder.transform.localRotation;
-    rudderRotation.y = ruddyaw;
+    rudderRotation.y = -0.002f * controlRightX;
     rudder.transform.localRotation = rudderRotation;
 
     // Nose wheel steering applies only below height 2, while touching something, and with gearDown
@@ -179,43 +175,37 @@ public virtual void  Update (){
     if(transform.position.y < 2 && flying == false && gearDown == false)
 	    {
 	    //Rudder Turn Necessary because nose wheel doesn't turn by itself like actual planes
-	    float ruddyaw2 = 0.002f * controlRightX;
 	    Quaternion nosewheelRotation = nosewheelGroup.transform.localRotation;
-	    nosewheelRotation.y = ruddyaw2;
+	    nosewheelRotation.y = 0.002f * controlRightX;
 	    nosewheelGroup.transform.localRotation = nosewheelRotation;
 	    }
 	} 
 
 	if(modeNumber == 2){
 	//Aileron Rolls
-	float alroll3 = 0.3f * controlRightX;
 	Vector3 aileronRAngles = aileronR.transform.localEulerAngles;
-	aileronRAngles.x = alroll3;
+	aileronRAngles.x = 0.3f * controlRightX;
 	aileronR.transform.localEulerAngles = aileronRAngles;
 
- 	float alroll4 = -0.3f * controlRightX;
 	Vector3 aileronLAngles = aileronL.transform.localEulerAngles;
-	aileronLAngles.x = alroll4;
+	aileronLAngles.x = -0.3f * controlRightX;
 	aileronL.transform.localEulerAngles = aileronLAngles;
 
     //Elevator Pitch
-    float elevpitch2 = -0.0015f * controlRightY;
     Quaternion elevatorRotation = elevator.transform.localRotation;
-    elevatorRotation.x = elevpitch2;
+    elevatorRotation.x = -0.0015f * controlRightY;
     elevator.transform.localRotation = elevatorRotation;
 
     //Rudder Yaw
-    float ruddyaw3 = -0.002f * controlLeftX;
     Quaternion rudderRotation = rudder.transform.localRotation;
-    rudderRotation.y = ruddyaw3;
+    rudderRotation.y = -0.002f * controlLeftX;
     rudder.transform.localRotation = rudderRotation;
 
 		if(transform.position.y < 2 && flying == false && gearDown == false)
 	    {
 	    //Rudder Turn Necessary because nose wheel doesn't turn by itself like actual planes
-	    float ruddyaw4 = 0.002f * controlLeftX;
 	    Quaternion nosewheelRotation = nosewheelGroup.transform.localRotation;
-	    nosewheelRotation.y = ruddyaw4;
+	    nosewheelRotation.y = 0.002f * controlLeftX;
 	    nosewheelGroup.transform.localRotation = nosewheelRotation;
 	    }
 	}
@@ -227,40 +217,33 @@ public virtual void  Update (){
 	// takes about 75 frames.
 	if(gearDown == false){
 	if(nosewheelGroup.transform.localRotation.x > 0.0f){
-	float gear = nosewheelGroup.transform.localRotation.x  -0.01f;
 	Quaternion nosewheelGroupRotation = nosewheelGroup.transform.localRotation;
-	nosewheelGroupRotation.x = gear;
+	nosewheelGroupRotation.x = nosewheelGroup.transform.localRotation.x  -0.01f;
 	nosewheelGroup.transform.localRotation = nosewheelGroupRotation;
 
-	float gear2 = nosewheel.transform.localPosition.y - 0.012f;
 	Vector3 nosewheelPosition = nosewheel.transform.localPosition;
-	nosewheelPosition.y = gear2;
+	nosewheelPosition.y = nosewheel.transform.localPosition.y - 0.012f;
 	nosewheel.transform.localPosition = nosewheelPosition;
 
 
-	float gear5 = sidewheelGroup.transform.localRotation.x  -0.009f;
 	Quaternion sidewheelGroupRotation = sidewheelGroup.transform.localRotation;
-	sidewheelGroupRotation.x = gear5;
+	sidewheelGroupRotation.x = sidewheelGroup.transform.localRotation.x  -0.009f;
 	sidewheelGroup.transform.localRotation = sidewheelGroupRotation;
 
-	float gear7 = mainwheelGroup.transform.localRotation.x  -0.01f;
 	Quaternion mainwheelGroupRotation = mainwheelGroup.transform.localRotation;
-	mainwheelGroupRotation.x = gear7;
+	mainwheelGroupRotation.x = mainwheelGroup.transform.localRotation.x  -0.01f;
 	mainwheelGroup.transform.localRotation = mainwheelGroupRotation;
 
-	float gear8 = leftwheel.transform.localPosition.y - 0.01f;
 	Vector3 leftwheelPosition = leftwheel.transform.localPosition;
-	leftwheelPosition.y = gear8;
+	leftwheelPosition.y = leftwheel.transform.localPosition.y - 0.01f;
 	leftwheel.transform.localPosition = leftwheelPosition;
 
-	float gear10 = mainwheel.transform.localPosition.y - 0.011f;
 	Vector3 mainwheelPosition = mainwheel.transform.localPosition;
-	mainwheelPosition.y = gear10;
+	mainwheelPosition.y = mainwheel.transform.localPosition.y - 0.011f;
 	mainwheel.transform.localPosition = mainwheelPosition;
 
-	float gear12 = rightwheel.transform.localPosition.y - 0.01f;
 	Vector3 rightwheelPosition = rightwheel.transform.localPosition;
-	rightwheelPosition.y = gear12;
+	rightwheelPosition.y = rightwheel.transform.localPosition.y - 0.01f;
 	rightwheel.transform.localPosition = rightwheelPosition;
 	}
 	}
@@ -268,40 +251,33 @@ public virtual void  Update (){
 
 	if(gearDown == true){
 	if(nosewheelGroup.transform.localRotation.x < 0.75f){
-	float gear3 = nosewheelGroup.transform.localRotation.x +0.01f;
 	Quaternion nosewheelGroupRotation = nosewheelGroup.transform.localRotation;
-	nosewheelGroupRotation.x = gear3;
+	nosewheelGroupRotation.x = nosewheelGroup.transform.localRotation.x +0.01f;
 	nosewheelGroup.transform.localRotation = nosewheelGroupRotation;
 
-	float gear4 = nosewheel.transform.localPosition.y + 0.012f;
 	Vector3 nosewheelPosition = nosewheel.transform.localPosition;
-	nosewheelPosition.y = gear4;
+	nosewheelPosition.y = nosewheel.transform.localPosition.y + 0.012f;
 	nosewheel.transform.localPosition = nosewheelPosition;
 
 
-	float gear6 = sidewheelGroup.transform.localRotation.x  + 0.009f;
 	Quaternion sidewheelGroupRotation = sidewheelGroup.transform.localRotation;
-	sidewheelGroupRotation.x = gear6;
+	sidewheelGroupRotation.x = sidewheelGroup.transform.localRotation.x  + 0.009f;
 	sidewheelGroup.transform.localRotation = sidewheelGroupRotation;
 
-	float gear8b = mainwheelGroup.transform.localRotation.x  +0.011f;
 	Quaternion mainwheelGroupRotation = mainwheelGroup.transform.localRotation;
-	mainwheelGroupRotation.x = gear8b;
+	mainwheelGroupRotation.x = mainwheelGroup.transform.localRotation.x  +0.011f;
 	mainwheelGroup.transform.localRotation = mainwheelGroupRotation;
 
-	float gear9 = leftwheel.transform.localPosition.y + 0.01f;
 	Vector3 leftwheelPosition = leftwheel.transform.localPosition;
-	leftwheelPosition.y = gear9;
+	leftwheelPosition.y = leftwheel.transform.localPosition.y + 0.01f;
 	leftwheel.transform.localPosition = leftwheelPosition;
 
-	float gear11 = mainwheel.transform.localPosition.y + 0.01f;
 	Vector3 mainwheelPosition = mainwheel.transform.localPosition;
-	mainwheelPosition.y = gear11;
+	mainwheelPosition.y = mainwheel.transform.localPosition.y + 0.01f;
 	mainwheel.transform.localPosition = mainwheelPosition;
 
-	float gear13 = rightwheel.transform.localPosition.y + 0.01f;
 	Vector3 rightwheelPosition = rightwheel.transform.localPosition;
-	rightwheelPosition.y = gear13;
+	rightwheelPosition.y = rightwheel.transform.localPosition.y + 0.01f;
 	rightwheel.transform.localPosition = rightwheelPosition;
 	}
 	}

@@ -246,96 +246,76 @@ public class mustang : MonoBehaviour
         {
             // The quaternion components are written directly. For small values x is about
             // sin(angle/2), so 0.005 per stick unit is roughly 0.57 degrees.
-            float euler = 0.005F * this.controlLeftX;
             Quaternion localRotationQuat = this.aileronR.transform.localRotation;
-            localRotationQuat.x = euler;
+            localRotationQuat.x = 0.005F * this.controlLeftX;
             this.aileronR.transform.localRotation = localRotationQuat;
-            float euler2 = 0.0005F * this.controlLeftX;
             Quaternion localRotationQuat2 = this.aileronR.transform.localRotation;
-            localRotationQuat2.z = euler2;
+            localRotationQuat2.z = 0.0005F * this.controlLeftX;
             this.aileronR.transform.localRotation = localRotationQuat2;
-            float euler3 = 0.005F * -this.controlLeftX;
             Quaternion localRotationQuat3 = this.aileronL.transform.localRotation;
-            localRotationQuat3.x = euler3;
+            localRotationQuat3.x = 0.005F * -this.controlLeftX;
             this.aileronL.transform.localRotation = localRotationQuat3;
-            float euler4 = 0.0005F * this.controlLeftX;
             Quaternion localRotationQuat4 = this.aileronL.transform.localRotation;
-            localRotationQuat4.z = euler4;
+            localRotationQuat4.z = 0.0005F * this.controlLeftX;
             this.aileronL.transform.localRotation = localRotationQuat4;
-            float euler5 = 0.0025F * -this.controlLeftY;
             Quaternion localRotationQuat5 = this.elevators.transform.localRotation;
-            localRotationQuat5.x = euler5;
+            localRotationQuat5.x = 0.0025F * -this.controlLeftY;
             this.elevators.transform.localRotation = localRotationQuat5;
-            float euler6 = 0.0025F * -this.controlRightX;
             Quaternion localRotationQuat6 = this.rudder.transform.localRotation;
-            localRotationQuat6.y = euler6;
+            localRotationQuat6.y = 0.0025F * -this.controlRightX;
             this.rudder.transform.localRotation = localRotationQuat6;
         }
         if (this.modeNumber == 2)
         {
-            float euler7 = 0.005F * this.controlRightX;
             Quaternion localRotationQuat7 = this.aileronR.transform.localRotation;
-            localRotationQuat7.x = euler7;
+            localRotationQuat7.x = 0.005F * this.controlRightX;
             this.aileronR.transform.localRotation = localRotationQuat7;
-            float euler8 = 0.0005F * this.controlRightX;
             Quaternion localRotationQuat8 = this.aileronR.transform.localRotation;
-            localRotationQuat8.z = euler8;
+            localRotationQuat8.z = 0.0005F * this.controlRightX;
             this.aileronR.transform.localRotation = localRotationQuat8;
-            float euler9 = 0.005F * -this.controlRightX;
             Quaternion localRotationQuat9 = this.aileronL.transform.localRotation;
-            localRotationQuat9.x = euler9;
+            localRotationQuat9.x = 0.005F * -this.controlRightX;
             this.aileronL.transform.localRotation = localRotationQuat9;
-            float euler10 = 0.0005F * this.controlRightX;
             Quaternion localRotationQuat10 = this.aileronL.transform.localRotation;
-            localRotationQuat10.z = euler10;
+            localRotationQuat10.z = 0.0005F * this.controlRightX;
             this.aileronL.transform.localRotation = localRotationQuat10;
-            float euler11 = 0.0025F * -this.controlRightY;
             Quaternion localRotationQuat11 = this.elevators.transform.localRotation;
-            localRotationQuat11.x = euler11;
+            localRotationQuat11.x = 0.0025F * -this.controlRightY;
             this.elevators.transform.localRotation = localRotationQuat11;
-            float euler12 = 0.0025F * -this.controlLeftX;
             Quaternion localRotationQuat12 = this.rudder.transform.localRotation;
-            localRotationQuat12.y = euler12;
+            localRotationQuat12.y = 0.0025F * -this.controlLeftX;
             this.rudder.transform.localRotation = localRotationQuat12;
         }
         // The flaps snap between two fixed poses. The gear and doors below move a step per frame
         // instead.
         if (this.flapDown && !this.paused)
         {
-            float euler13 = -0.2F;
             Quaternion localRotationQuat13 = this.flapL.transform.localRotation;
-            localRotationQuat13.x = euler13;
+            localRotationQuat13.x = -0.2F;
             this.flapL.transform.localRotation = localRotationQuat13;
-            float euler14 = -0.02F;
             Quaternion localRotationQuat14 = this.flapL.transform.localRotation;
-            localRotationQuat14.z = euler14;
+            localRotationQuat14.z = -0.02F;
             this.flapL.transform.localRotation = localRotationQuat14;
-            float euler15 = -0.2F;
             Quaternion localRotationQuat15 = this.flapR.transform.localRotation;
-            localRotationQuat15.x = euler15;
+            localRotationQuat15.x = -0.2F;
             this.flapR.transform.localRotation = localRotationQuat15;
-            float euler16 = 0.02F;
             Quaternion localRotationQuat16 = this.flapR.transform.localRotation;
-            localRotationQuat16.z = euler16;
+            localRotationQuat16.z = 0.02F;
             this.flapR.transform.localRotation = localRotationQuat16;
         }
         if (!this.flapDown && !this.paused)
         {
-            float euler17 = 0;
             Quaternion localRotationQuat17 = this.flapL.transform.localRotation;
-            localRotationQuat17.x = euler17;
+            localRotationQuat17.x = 0;
             this.flapL.transform.localRotation = localRotationQuat17;
-            float euler18 = 0;
             Quaternion localRotationQuat18 = this.flapL.transform.localRotation;
-            localRotationQuat18.z = euler18;
+            localRotationQuat18.z = 0;
             this.flapL.transform.localRotation = localRotationQuat18;
-            float euler19 = 0;
             Quaternion localRotationQuat19 = this.flapR.transform.localRotation;
-            localRotationQuat19.x = euler19;
+            localRotationQuat19.x = 0;
             this.flapR.transform.localRotation = localRotationQuat19;
-            float euler20 = 0;
             Quaternion localRotationQuat20 = this.flapR.transform.localRotation;
-            localRotationQuat20.z = euler20;
+            localRotationQuat20.z = 0;
             this.flapR.transform.localRotation = localRotationQuat20;
         }
         if (this.gearDown && !this.paused)
@@ -455,23 +435,20 @@ public class mustang : MonoBehaviour
         // and the floor below holds it there.
         this.prop.renderer.material.color = new Color(0, 0, 0, (40 - this.throttle) * 0.1F);
         // The blur alpha is throttle/170, and it caps at 0.35 from a throttle of about 59.5.
-        float euler2 = this.throttle / 170;
-        Color colorQuat = this.propblur.renderer.material.color;
-        colorQuat.a = euler2;
-        this.propblur.renderer.material.color = colorQuat;
+        Color color = this.propblur.renderer.material.color;
+        color.a = this.throttle / 170;
+        this.propblur.renderer.material.color = color;
         if (this.propblur.renderer.material.color.a > 0.35F)
         {
-            float euler3 = 0.35F;
-            Color colorQuat2 = this.propblur.renderer.material.color;
-            colorQuat2.a = euler3;
-            this.propblur.renderer.material.color = colorQuat2;
+            Color color2 = this.propblur.renderer.material.color;
+            color2.a = 0.35F;
+            this.propblur.renderer.material.color = color2;
         }
         if (this.prop.renderer.material.color.a < 0.035F)
         {
-            float euler4 = 0.035F;
-            Color colorQuat3 = this.prop.renderer.material.color;
-            colorQuat3.a = euler4;
-            this.prop.renderer.material.color = colorQuat3;
+            Color color3 = this.prop.renderer.material.color;
+            color3.a = 0.035F;
+            this.prop.renderer.material.color = color3;
         }
         // Every 2.5 seconds the source not already playing is started, so the loops overlap with
         // no gap.

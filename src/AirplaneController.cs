@@ -104,9 +104,8 @@ pitchSens = PlayerPrefs.GetInt("Pitch")/50f;
 yawSens = PlayerPrefs.GetInt("Yaw")/50f;
 	
 // In local Euler x, 343 starts the plane with the nose 17 degrees up.
-int a = 343;
 Vector3 angles = transform.eulerAngles;
-angles.x = a;
+angles.x = 343;
 transform.eulerAngles = angles;
 
 throttle = 0;

@@ -14,15 +14,13 @@ public class DragControlLeft : MonoBehaviour {
 	void Start () {
 		controlLeftX = 0;	
 		// The base goes to z -10 and the knob to -1, so the knob draws above the base.
-		float temp1 = -10; 
-		Vector3   temp2    = transform.position;
-		temp2.z    = temp1;
-	    transform.position = temp2;
+		Vector3 position = transform.position;
+		position.z = -10;
+		transform.position = position;
 		
-		float temp3 = -1; 
-		Vector3   temp4    = myLeftControl.transform.position;
-		temp4.z    = temp3;
-	   myLeftControl.transform.position = temp4;
+		position = myLeftControl.transform.position;
+		position.z = -1;
+		myLeftControl.transform.position = position;
 		
 		//Control position
 		screenW = Screen.width;
@@ -57,10 +55,9 @@ public class DragControlLeft : MonoBehaviour {
 				// both axes; otherwise Y keeps its last value.
 				if (Input.GetTouch(i).phase == TouchPhase.Ended)
 				{
-					float temp1 = -1; 
-					Vector3   temp2    = myLeftControl.transform.position;
-					temp2.z    = temp1;
-			    	myLeftControl.transform.position = temp2;
+					Vector3 position = myLeftControl.transform.position;
+					position.z = -1;
+					myLeftControl.transform.position = position;
 					controlLeftX = 0;
 					if (modeNumber == 1)
 					{
@@ -83,10 +80,9 @@ public class DragControlLeft : MonoBehaviour {
 						
 						myLeftControl.guiTexture.pixelInset = new Rect(0-(float)screenW/6 - (float)screenW/4 + (Input.GetTouch(i).position.x - ((float)screenW/2 - (float)screenW/6 - (float)screenW/8)),-(float)screenH/2.5f + (Input.GetTouch(i).position.y - ((float)screenH/2 + (float)screenW/8 - (float)screenH/2.5f)),(float)screenW/4,(float)screenW/4);
 						
-						float temp1 = -1; 
-						Vector3   temp2    = myLeftControl.transform.position;
-						temp2.z    = temp1;
-				    	myLeftControl.transform.position = temp2;
+						Vector3 position = myLeftControl.transform.position;
+						position.z = -1;
+						myLeftControl.transform.position = position;
 					}
 				}
 			}

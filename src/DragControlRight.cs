@@ -12,15 +12,13 @@ public class DragControlRight : MonoBehaviour {
 		
 		controlRightX = 0;	
 		// The base goes to z -10 and the knob to -1, so the knob draws above the base.
-		float temp1 = -10; 
-		Vector3   temp2    = transform.position;
-		temp2.z    = temp1;
-	    transform.position = temp2;
+		Vector3 position = transform.position;
+		position.z = -10;
+		transform.position = position;
 		
-		float temp3 = -1; 
-		Vector3   temp4    = myRightControl.transform.position;
-		temp4.z    = temp3;
-	   myRightControl.transform.position = temp4;
+		position = myRightControl.transform.position;
+		position.z = -1;
+		myRightControl.transform.position = position;
 		
 		screenW = Screen.width;
 		screenH = Screen.height;
@@ -51,10 +49,9 @@ public class DragControlRight : MonoBehaviour {
 				// redraw the knob there.
 				if (Input.GetTouch(i).phase == TouchPhase.Ended)
 				{
-					float temp1 = -1; 
-					Vector3   temp2    = myRightControl.transform.position;
-					temp2.z    = temp1;
-			    	myRightControl.transform.position = temp2;
+					Vector3 position = myRightControl.transform.position;
+					position.z = -1;
+					myRightControl.transform.position = position;
 					
 					controlRightX = 0;
 					if (modeNumber == 2)
@@ -78,10 +75,9 @@ public class DragControlRight : MonoBehaviour {
 						
 						myRightControl.guiTexture.pixelInset = new Rect((float)screenW/6 + (Input.GetTouch(i).position.x - ((float)screenW/2 + (float)screenW/6 + (float)screenW/8)),-(float)screenH/2.5f + (Input.GetTouch(i).position.y - ((float)screenH/2 + (float)screenW/8 - (float)screenH/2.5f)),(float)screenW/4,(float)screenW/4);
 						
-						float temp1 = -1; 
-						Vector3   temp2    = myRightControl.transform.position;
-						temp2.z    = temp1;
-				    	myRightControl.transform.position = temp2;
+						Vector3 position = myRightControl.transform.position;
+						position.z = -1;
+						myRightControl.transform.position = position;
 					}
 				}
 			}

@@ -393,7 +393,7 @@ rigidbody.AddRelativeForce(Vector3.forward * Mathf.Abs(rigidbody.velocity.magnit
 }
 
 // Drag grows with speed: 0.005 when stopped and 0.805 at 100.
-rigidbody.drag =  (0.005f + ((velAir)*0.008f));
+rigidbody.drag = 0.005f + velAir*0.008f;
 
 // A constant push applied every step regardless of mass, on top of any rigidbody gravity.
 rigidbody.AddForce (Vector3.down * 200000);

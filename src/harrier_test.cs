@@ -192,7 +192,7 @@ if (flapDown == false){
 
 	}
 
-rigidbody.drag =  (0.005f + ((velAir)*0.008f));
+rigidbody.drag = 0.005f + velAir*0.008f;
 
 rigidbody.AddForce (Vector3.down * 200000);
 

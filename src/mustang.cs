@@ -440,15 +440,15 @@ public class mustang : MonoBehaviour
         this.propblur.renderer.material.color = color;
         if (this.propblur.renderer.material.color.a > 0.35F)
         {
-            Color color2 = this.propblur.renderer.material.color;
-            color2.a = 0.35F;
-            this.propblur.renderer.material.color = color2;
+            color = this.propblur.renderer.material.color;
+            color.a = 0.35F;
+            this.propblur.renderer.material.color = color;
         }
         if (this.prop.renderer.material.color.a < 0.035F)
         {
-            Color color3 = this.prop.renderer.material.color;
-            color3.a = 0.035F;
-            this.prop.renderer.material.color = color3;
+            color = this.prop.renderer.material.color;
+            color.a = 0.035F;
+            this.prop.renderer.material.color = color;
         }
         // Every 2.5 seconds the source not already playing is started, so the loops overlap with
         // no gap.
